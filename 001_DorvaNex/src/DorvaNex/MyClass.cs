@@ -1,0 +1,9 @@
+namespace DorvaNex
+{
+    /// <summary>
+    /// Empty class with no members; nothing in the shown code refers to it.
+    /// </summary>
+    public class MyClass
+    {
+    }
+}
