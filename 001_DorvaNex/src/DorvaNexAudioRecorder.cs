@@ -235,7 +235,7 @@ public class DorvaNexAudioRecorder : MonoBehaviour
 			}
 			// The whole buffer is sent even if it is larger than this callback's dataLen from an
 			// earlier, longer callback.
-			ZenletiaVideoCaptureInterface.DORVANEX_WriteBytes(dataBuffer,dataBuffer.Length,outputRate,channels);
+			OpenVideoCaptureInterface.DORVANEX_WriteBytes(dataBuffer,dataBuffer.Length,outputRate,channels);
 		}
 		
 	}
@@ -352,9 +352,9 @@ public class DorvaNexAudioRecorder : MonoBehaviour
 			applicationPaused = true;
 			
 			// The native recorder is told to resign only while it is recording.
-			if(ZenletiaVideoCaptureInterface.DORVANEX_IsRecording())
+			if(OpenVideoCaptureInterface.DORVANEX_IsRecording())
 			{
-				ZenletiaVideoCaptureInterface.DORVANEX_applicationWillResignActive();
+				OpenVideoCaptureInterface.DORVANEX_applicationWillResignActive();
 			}
 		}
 	}

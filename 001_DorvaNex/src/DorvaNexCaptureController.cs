@@ -109,7 +109,7 @@ public class DorvaNexCaptureController : MonoBehaviour {
 			_instance.OnStartedEvent += OnStarted;
 		}
 
-		ZenletiaVideoCaptureInterface.InitInterface();
+		OpenVideoCaptureInterface.InitInterface();
 	}
 	
 	void Start () {
@@ -194,7 +194,7 @@ public class DorvaNexCaptureController : MonoBehaviour {
 			audioRecorder.OnDestroyEvent -= OnAudioRecoderDestroyed;
 		}
 
-		ZenletiaVideoCaptureInterface.DisposeInterface();
+		OpenVideoCaptureInterface.DisposeInterface();
 	}
 
 	void OnStarted (object sender,EventArgs args)
@@ -244,7 +244,7 @@ public class DorvaNexCaptureController : MonoBehaviour {
 		// Without a recorder no native call is made and nothing happens.
 		if(audioRecorder != null)
 		{
-			ZenletiaVideoCaptureInterface.DORVANEX_startRecording(needRecordAudio,needFaceCamera,cameraViewPosition,needRecordStatus,statusViewPosition);
+			OpenVideoCaptureInterface.DORVANEX_startRecording(needRecordAudio,needFaceCamera,cameraViewPosition,needRecordStatus,statusViewPosition);
 		}
 	}
 	
@@ -252,7 +252,7 @@ public class DorvaNexCaptureController : MonoBehaviour {
 	{
 		if(audioRecorder != null)
 		{
-			ZenletiaVideoCaptureInterface.DORVANEX_stopRecording();
+			OpenVideoCaptureInterface.DORVANEX_stopRecording();
 			audioRecorder.StopRecording();
 			// Status is reset now while the recorder's own stop runs one second later.
 			resetStatus();
@@ -261,7 +261,7 @@ public class DorvaNexCaptureController : MonoBehaviour {
 	
 	public bool IsRecording()
 	{
-		if(ZenletiaVideoCaptureInterface.DORVANEX_IsRecording())
+		if(OpenVideoCaptureInterface.DORVANEX_IsRecording())
 		{
 			return true;
 		}
@@ -270,7 +270,7 @@ public class DorvaNexCaptureController : MonoBehaviour {
 	
 	public bool IsRecordingPaused()
 	{
-		if(ZenletiaVideoCaptureInterface.DORVANEX_IsPaused())
+		if(OpenVideoCaptureInterface.DORVANEX_IsPaused())
 		{
 			return true;
 		}
@@ -279,65 +279,65 @@ public class DorvaNexCaptureController : MonoBehaviour {
 	
 	public void Pause()
 	{
-		ZenletiaVideoCaptureInterface.DORVANEX_Pause();
+		OpenVideoCaptureInterface.DORVANEX_Pause();
 	}
 	
 	public void Resum()
 	{
-		ZenletiaVideoCaptureInterface.DORVANEX_Resume();
+		OpenVideoCaptureInterface.DORVANEX_Resume();
 	}
 	
 	public void SetOutPutVideoSize(int width,int height)
 	{
-		ZenletiaVideoCaptureInterface.DORVANEX_setOutPutVideoSize(width,height);
+		OpenVideoCaptureInterface.DORVANEX_setOutPutVideoSize(width,height);
 	}
 	
 	public void SetGameViewRect(int originX,int originY,int width,int height)
 	{
-		ZenletiaVideoCaptureInterface.DORVANEX_setGameViewRect(originX,originY,width,height);
+		OpenVideoCaptureInterface.DORVANEX_setGameViewRect(originX,originY,width,height);
 	}
 	
 	public void ShowVideoView()
 	{
-		ZenletiaVideoCaptureInterface.DORVANEX_showVideoView();
+		OpenVideoCaptureInterface.DORVANEX_showVideoView();
 	}
 	
 	public void ShowMyPage()
 	{
-		ZenletiaVideoCaptureInterface.DORVANEX_showMyPage();
+		OpenVideoCaptureInterface.DORVANEX_showMyPage();
 	}
 	
 	public void ShowFaceCameraSetting()
 	{
-		ZenletiaVideoCaptureInterface.DORVANEX_showFaceCameraSetting();
+		OpenVideoCaptureInterface.DORVANEX_showFaceCameraSetting();
 	}
 
-	public void setDeveloperKey(string key) {
+	public void SetDeveloperKey(string key) {
 		// Only the first key is passed on; later calls are ignored.
 		if (keySeted)
 			return;
-		ZenletiaVideoCaptureInterface.DORVANEX_setDeveloperKey(key);
+		OpenVideoCaptureInterface.DORVANEX_setDeveloperKey(key);
 		keySeted = true;
 	}
 	
-	public void setMetaInfo(string metaInfo) {
-		ZenletiaVideoCaptureInterface.DORVANEX_setMetaInfo(metaInfo);
+	public void SetMetaInfo(string metaInfo) {
+		OpenVideoCaptureInterface.DORVANEX_setMetaInfo(metaInfo);
 	}
 
 	public void setCampaignId(string campaignId) {
-		ZenletiaVideoCaptureInterface.DORVANEX_setCampaignId(campaignId);
+		OpenVideoCaptureInterface.DORVANEX_setCampaignId(campaignId);
 	}
 
 	public void setNiconicoInfo(string clientId,string clientSecret,string redirectUrl) {
-		ZenletiaVideoCaptureInterface.DORVANEX_setNiconicoInfo(clientId,clientSecret,redirectUrl);
+		OpenVideoCaptureInterface.DORVANEX_setNiconicoInfo(clientId,clientSecret);
 	}
 	
-	public void setMetaTags(string metaTags) {
-		ZenletiaVideoCaptureInterface.DORVANEX_setMetaTags(metaTags);
+	public void SetMetaTags(string metaTags) {
+		OpenVideoCaptureInterface.DORVANEX_setMetaTags(metaTags);
 	}
 	
-	public void setNickname(string nickname) {
-		ZenletiaVideoCaptureInterface.DORVANEX_setNickname(nickname);
+	public void SetNickname(string nickname) {
+		OpenVideoCaptureInterface.DORVANEX_setNickname(nickname);
 	}
 	
 	/**
@@ -345,17 +345,37 @@ public class DorvaNexCaptureController : MonoBehaviour {
 	*		   1.设备型号暂时不支持，需等待适配
 	*		   2.设备操作系统过于古老，不再支持
 	*/
-	public RECXSDKSupportedStatus isSupportTheDevice() {
-		return ZenletiaVideoCaptureInterface.DORVANEX_isSupportTheDevice();
+	public RECXSDKSupportedStatus IsSupportTheDevice() {
+		return OpenVideoCaptureInterface.DORVANEX_isSupportTheDevice();
 	}
 	
-	public void getSupportedDevicesList() {
-		ZenletiaVideoCaptureInterface.DORVANEX_getSupportedDevicesList();
+	public void GetSupportedDevicesList() {
+		OpenVideoCaptureInterface.DORVANEX_getSupportedDevicesList();
 	}
 	
 	public string SDKVersion()
 	{
-		return ZenletiaVideoCaptureInterface.DORVANEX_SDKVersion();
+		return OpenVideoCaptureInterface.DORVANEX_SDKVersion();
+	}
+
+	public void SetSkipFirstFrameCount(int skip) {
+		OpenVideoCaptureInterface.DORVANEX_setSkipFirstFrameCount(skip);
+	}
+
+	public void SetVoiceOverlayEnabled(bool enabled) {
+		OpenVideoCaptureInterface.DORVANEX_setVoiceOverlayEnabled(enabled);
+	}
+
+	public void SetCameraEnabled(bool needFaceCamera, RECXCaptureViewPosition cameraViewPosition) {
+		OpenVideoCaptureInterface.DORVANEX_setCameraEnabled(needFaceCamera,cameraViewPosition);
+	}
+
+	public void SetRecordStatusEnabled(bool needRecordStatus, RECXCaptureViewPosition statusViewPosition) {
+		OpenVideoCaptureInterface.DORVANEX_setRecordStatusEnabled(needRecordStatus,statusViewPosition);
+	}
+
+	public void StartCapture() {
+		OpenVideoCaptureInterface.DORVANEX_startCapture();
 	}
 	#endregion
 	
@@ -399,7 +419,7 @@ public class DorvaNexCaptureController : MonoBehaviour {
 	public void recxFaceCameraSettingHidden(string needRecordFaceCamera) {
 		RecxFaceCameraSettingHiddenEventArgs args = new RecxFaceCameraSettingHiddenEventArgs ();
 
-		args.needRecordFaceCamera = needRecordFaceCamera;
+		args.recordFaceCameraSettingType = (RECXFaceCameraSettingType)int.Parse(needRecordFaceCamera);
 
 		if (_OnRecxFaceCameraSettingHidden != null) {
 		   

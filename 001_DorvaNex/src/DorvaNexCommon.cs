@@ -21,3 +21,9 @@ public enum RECXSDKSupportedStatus
     RECXSDKSupportedStatusSupported = 1,
     RECXSDKSupportedStatusUnknown = 2,
 };
+public enum RECXFaceCameraSettingType
+{
+	RECXFaceCameraSettingTypeNone = 0,
+	RECXFaceCameraSettingTypeVideoCamera = 1,
+	RECXFaceCameraSettingTypeVideoVoice = 2,
+};

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 
-public class DorvaNexTest : MonoBehaviour
+public partial class DorvaNexTest : MonoBehaviour
 {
 	private GameObject sp;
 	private Light myLight;

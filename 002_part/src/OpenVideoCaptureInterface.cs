@@ -231,6 +231,16 @@ public class OpenVideoCaptureInterface
 			DorvaNexAndroidCaptureInterface.DORVANEX_setNiconicoInfo(clientId, clientSecret);
 		}
 	}
+	public static void DORVANEX_setCampaignId(string campaignId){
+		if( Application.platform == RuntimePlatform.IPhonePlayer)
+		{
+			DorvaNexIPhoneCaptureInterface.DORVANEX_setCampaignId(campaignId);
+		}
+		else if( Application.platform == RuntimePlatform.Android)
+		{
+			DorvaNexAndroidCaptureInterface.DORVANEX_setCampaignId(campaignId);
+		}
+	}
 	public static void DORVANEX_setMetaTags(string metaTags){
 		if( Application.platform == RuntimePlatform.IPhonePlayer)
 		{

@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 /// Static bindings to the native recording library, linked into the app binary through
 /// "__Internal".
 /// </summary>
-public class ZenletiaVideoCaptureInterface
+public class DorvaNexIPhoneCaptureInterface
 {
 
 	#region Recording Function
@@ -88,6 +88,60 @@ public class ZenletiaVideoCaptureInterface
 	[DllImport ("__Internal",EntryPoint = "DORVANEX_SDKVersion")]
 	public static extern string DORVANEX_SDKVersion();
 	
+	[DllImport ("__Internal",EntryPoint = "DORVANEX_setScore")]
+	public static extern void DORVANEX_setScore(long score);
+
+	[DllImport ("__Internal",EntryPoint = "DORVANEX_setLevel")]
+	public static extern void DORVANEX_setLevel(int level);
+
+	[DllImport ("__Internal",EntryPoint = "DORVANEX_setPlayerId")]
+	public static extern void DORVANEX_setPlayerId(string playerId);
+
+	[DllImport ("__Internal",EntryPoint = "DORVANEX_setSkipFirstFrameCount")]
+	public static extern void DORVANEX_setSkipFirstFrameCount(int skip);
+
+	[DllImport ("__Internal",EntryPoint = "DORVANEX_setMetadata")]
+	public static extern void DORVANEX_setMetadata(string displayKey, string displayValue);
+
+	[DllImport ("__Internal",EntryPoint = "DORVANEX_setMetadataWithNumericValue")]
+	public static extern void DORVANEX_setMetadataWithNumericValue(string displayKey, string displayValue, int numericValue);
+
+	[DllImport ("__Internal",EntryPoint = "DORVANEX_getSkipFirstFrameCount")]
+	public static extern int DORVANEX_getSkipFirstFrameCount();
+
+	[DllImport ("__Internal",EntryPoint = "DORVANEX_showVideoWithFilter")]
+	public static extern void DORVANEX_showVideoWithFilter(string filter);
+
+	[DllImport ("__Internal",EntryPoint = "DORVANEX_uploadForceRetry")]
+	public static extern void DORVANEX_uploadForceRetry();
+
+	[DllImport ("__Internal",EntryPoint = "DORVANEX_setFrameRate")]
+	public static extern void DORVANEX_setFrameRate(int frameRate);
+
+	[DllImport ("__Internal",EntryPoint = "DORVANEX_getFrameRate")]
+	public static extern int DORVANEX_getFrameRate();
+
+	[DllImport ("__Internal",EntryPoint = "DORVANEX_setBitRate")]
+	public static extern void DORVANEX_setBitRate(int bitRate);
+
+	[DllImport ("__Internal",EntryPoint = "DORVANEX_getBitRate")]
+	public static extern int DORVANEX_getBitRate();
+
+	[DllImport ("__Internal",EntryPoint = "DORVANEX_startCapture")]
+	public static extern void DORVANEX_startCapture();
+
+	[DllImport ("__Internal",EntryPoint = "DORVANEX_setVoiceOverlayEnabled")]
+	public static extern void DORVANEX_setVoiceOverlayEnabled(bool enabled);
+
+	[DllImport ("__Internal",EntryPoint = "DORVANEX_setCameraEnabled")]
+	public static extern void DORVANEX_setCameraEnabled(bool needFaceCamera, RECXCaptureViewPosition cameraViewPosition);
+
+	[DllImport ("__Internal",EntryPoint = "DORVANEX_setRecordStatusEnabled")]
+	public static extern void DORVANEX_setRecordStatusEnabled(bool needRecordStatus, RECXCaptureViewPosition statusViewPosition);
+
+	[DllImport ("__Internal",EntryPoint = "DORVANEX_ResetUser")]
+	public static extern void DORVANEX_ResetUser();
+
 	/// <summary>
 	/// Empty; called from the controller's Awake.
 	/// </summary>

@@ -1,0 +1,89 @@
+// The host's part: a console player for the game's scripts. It sets the platform, loads the
+// first scene, runs frames and takes typed commands (see README.md).
+using System;
+using System.IO;
+using System.Threading;
+using UnityEngine;
+using com.dorvanex.recx;
+
+public static class Program
+{
+	public static int Main(string[] args)
+	{
+		EnginePlayer.g_platform = RuntimePlatform.Android;
+		PlayerPrefs.g_filePath = Path.Combine(Path.GetTempPath(), "dorvanex-example-prefs.txt");
+		Scenes.RegisterAll();
+		Application.LoadLevel(args.Length > 0 ? args[0] : Scenes.FIRST);
+		Steps(2);
+		Console.WriteLine("ready; type 'help' for the commands");
+		string line;
+		while ((line = Console.ReadLine()) != null) {
+			string[] w = line.Trim().Split(new char[] { ' ' }, 4, StringSplitOptions.RemoveEmptyEntries);
+			if (w.Length == 0) continue;
+			try {
+				if (!Command(w, line.Trim())) break;
+			}
+			catch (Exception e) { Console.WriteLine("error: " + e.Message); }
+		}
+		return 0;
+	}
+
+	private static bool Command(string[] w, string line)
+	{
+		switch (w[0]) {
+		case "quit": return false;
+		case "help":
+			Console.WriteLine("step N | click LABEL | tap OBJECT METHOD [ARG] | audio SECONDS | load SCENE | gui | sdk | sdk close [0|1|2] | quit");
+			return true;
+		case "step": Steps(w.Length > 1 ? int.Parse(w[1]) : 1); return true;
+		case "click": GUI.Click(line.Substring(6)); Steps(2); return true;
+		case "tap": {
+			GameObject go = GameObject.Find(w[1]);
+			if (go == null) { Console.WriteLine("no active object named " + w[1]); return true; }
+			if (w.Length < 4) go.SendMessage(w[2]);
+			else { int i; go.SendMessage(w[2], int.TryParse(w[3], out i) ? (object)i : w[3]); }
+			Steps(2);
+			return true;
+		}
+		case "audio": Feed(float.Parse(w[1])); Steps(2); return true;
+		case "load": Application.LoadLevel(w[1]); Steps(2); return true;
+		case "gui": Console.WriteLine("[gui] " + string.Join(" | ", GUI.g_drawn)); return true;
+		case "sdk":
+			if (w.Length > 1 && w[1] == "close") { DorvaNexRecorder.closePage(w.Length > 2 ? int.Parse(w[2]) : 0); Steps(2); return true; }
+			Console.WriteLine("[sdk] recording=" + DorvaNexRecorder.g_recording + " paused=" + DorvaNexRecorder.g_paused
+				+ " page=" + DorvaNexRecorder.g_page + " bytes=" + DorvaNexRecorder.g_bytesReceived + " starts=" + DorvaNexRecorder.g_starts);
+			foreach (var p in DorvaNexRecorder.g_settings) Console.WriteLine("[sdk] " + p.Key + " = " + p.Value);
+			return true;
+		}
+		Console.WriteLine("unknown command; type 'help'");
+		return true;
+	}
+
+	private static string g_lastGui = "";
+	private static void Steps(int count)
+	{
+		for (int i = 0; i < count; i++) {
+			EnginePlayer.Frame();
+			Thread.Sleep(5);
+		}
+		string gui = string.Join(" | ", GUI.g_drawn);
+		if (gui != g_lastGui) { Console.WriteLine("[gui] " + gui); g_lastGui = gui; }
+	}
+
+	/// <summary>Feeds a stereo 440 Hz tone at the real rate (the recorder paces itself by the wall clock).</summary>
+	private static void Feed(float seconds)
+	{
+		const int rate = 44100, frames = 1024;
+		DateTime start = DateTime.Now;
+		int sent = 0;
+		while (sent < seconds * rate) {
+			float[] data = new float[frames * 2];
+			for (int i = 0; i < frames; i++) data[2 * i] = data[2 * i + 1] = 0.5f * (float)Math.Sin(2 * Math.PI * 440 * (sent + i) / rate);
+			EnginePlayer.FeedAudio(data, 2);
+			sent += frames;
+			double ahead = (double)sent / rate - (DateTime.Now - start).TotalSeconds;
+			if (ahead > 0) Thread.Sleep((int)(ahead * 1000));
+		}
+		Console.WriteLine("[audio] fed " + sent + " frames");
+	}
+}
