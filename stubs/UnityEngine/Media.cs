@@ -95,7 +95,7 @@ namespace UnityEngine
 			foreach (AnimationState s in m_states.Values) {
 				if (!s.m_playing) continue;
 				s.time += Time.deltaTime * s.speed;
-				if (s.time >= s.length) { s.m_playing = false; if (m_queue.Count > 0) Play(m_queue.Dequeue()); }
+				if (s.speed >= 0 ? s.time >= s.length : s.time <= 0) { s.m_playing = false; if (m_queue.Count > 0) Play(m_queue.Dequeue()); }
 				break;
 			}
 		}

@@ -54,7 +54,10 @@ namespace UnityEngine
 				if (type.IsInstanceOfType(go)) { found.Add(go); continue; }
 				foreach (Component c in go.m_components) if (type.IsInstanceOfType(c)) found.Add(c);
 			}
-			return found.ToArray();
+			// The array is of the type asked for, as the engine's is, so callers may cast it.
+			Object[] result = (Object[])Array.CreateInstance(type, found.Count);
+			found.CopyTo(result);
+			return result;
 		}
 	}
 
