@@ -6,4 +6,12 @@ using UnityEngine;
 /// </summary>
 public static class GameStateManager
 {
+	public static int g_tutorial;
+	public static bool g_isSkipTutorial;
+	public static bool g_liveBgTutorialCheck;
+
+	public static void LoadLevel(string sceneName, bool b)
+	{
+		Application.LoadLevel(sceneName);
+	}
 }
