@@ -12,6 +12,11 @@ public static class Program
 	{
 		EnginePlayer.g_platform = RuntimePlatform.Android;
 		PlayerPrefs.g_filePath = Path.Combine(Path.GetTempPath(), "dorvanex-example-prefs.txt");
+		GameServer server = new GameServer(GameServer.DataDir, 0);
+		server.m_log = Console.WriteLine;
+		GameDefine.g_serverPath_Api = server.Url + "api";
+		GameDefine.g_serverPath_Asset = server.Url + "asset/";
+		Console.WriteLine("[server] game server stand-in at " + server.Url);
 		Scenes.RegisterAll();
 		Application.LoadLevel(args.Length > 0 ? args[0] : Scenes.FIRST);
 		Steps(2);
@@ -33,7 +38,7 @@ public static class Program
 		switch (w[0]) {
 		case "quit": return false;
 		case "help":
-			Console.WriteLine("step N | click LABEL | tap OBJECT METHOD [ARG] | audio SECONDS | load SCENE | gui | sdk | sdk close [0|1|2] | quit");
+			Console.WriteLine("step N | click LABEL | tap OBJECT METHOD [ARG] | audio SECONDS | load SCENE | gui | sdk | sdk close [0|1|2] | nw | quit");
 			return true;
 		case "step": Steps(w.Length > 1 ? int.Parse(w[1]) : 1); return true;
 		case "click": GUI.Click(line.Substring(6)); Steps(2); return true;
@@ -54,6 +59,7 @@ public static class Program
 				+ " page=" + DorvaNexRecorder.g_page + " bytes=" + DorvaNexRecorder.g_bytesReceived + " starts=" + DorvaNexRecorder.g_starts);
 			foreach (var p in DorvaNexRecorder.g_settings) Console.WriteLine("[sdk] " + p.Key + " = " + p.Value);
 			return true;
+		case "nw": Network(); return true;
 		}
 		Console.WriteLine("unknown command; type 'help'");
 		return true;
@@ -68,6 +74,23 @@ public static class Program
 		}
 		string gui = string.Join(" | ", GUI.g_drawn);
 		if (gui != g_lastGui) { Console.WriteLine("[gui] " + gui); g_lastGui = gui; }
+	}
+
+	/// <summary>Waits for the API requests under way, then prints what the calls stored.</summary>
+	private static void Network()
+	{
+		Title_NW_Manager t = Title_NW_Manager.GetInst();
+		LivePrepare_NW_Manager l = LivePrepare_NW_Manager.GetInst();
+		if (t == null || l == null) { Console.WriteLine("[nw] load Network first"); return; }
+		EnginePlayer.RunUntil(delegate { return t.m_eAccessStep != Network_NW_ManagerBase.eAccessStep.eAccess && l.m_eAccessStep != Network_NW_ManagerBase.eAccessStep.eAccess; }, 10);
+		NetworkInfo info = System_GlobalValue.GetNetworkInfo();
+		Console.WriteLine("[nw] user=" + GameStateManager.g_userName + " friend=" + GameStateManager.g_friendCode + " invite=" + GameStateManager.g_inviteCode
+			+ " session=" + info.iSessionID + " count=" + info.iSessionCount + " event=" + GameStateManager.g_eventId);
+		string list = t.GetTutorialData() == null ? " null" : "";
+		if (t.GetTutorialData() != null)
+			foreach (TutorialData d in t.GetTutorialData()) list += " " + d.type + ":" + (d.type == ETutorialType.eSimplify ? d.simpliyStep.ToString() : ((int)d.step).ToString());
+		Console.WriteLine("[nw] tutorial result=" + t.GetResultType() + " list=" + list);
+		Console.WriteLine("[nw] access Title_NW_Manager=" + t.m_eAccessStep + " LivePrepare_NW_Manager=" + l.m_eAccessStep);
 	}
 
 	/// <summary>Feeds a stereo 440 Hz tone at the real rate (the recorder paces itself by the wall clock).</summary>

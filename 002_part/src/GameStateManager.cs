@@ -6,4 +6,23 @@ using UnityEngine;
 /// </summary>
 public static class GameStateManager
 {
+	/** @brief  The account id every request sends as aol_id (0: no account on this device). */
+	private static int g_aolId = 0;
+
+	public static int g_eventId = 0;
+	public static string g_userName;
+	public static string g_friendCode;
+	public static string g_inviteCode;
+	/** @brief  The live chosen for the next play. */
+	public static stLiveData g_LiveData;
+
+	public static int GetAolId()
+	{
+		return g_aolId;
+	}
+
+	public static void SetAolId(int aolId)
+	{
+		g_aolId = aolId;
+	}
 }

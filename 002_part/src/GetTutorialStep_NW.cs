@@ -30,7 +30,7 @@ public class GetTutorialStep_NW : Network_NW_Base
 
 	protected override void SetFormParam()
 	{
-		DebugPrint_Normal("Login_NW : START");
+		DebugPrint_Normal("GetTutorialStep_NW : START");
 
 		AddField("api_ver",		""+GameDefine.sc_iAPIVersion, false);
 		AddField("page",		"tutorial", false);

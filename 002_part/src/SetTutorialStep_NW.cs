@@ -24,7 +24,7 @@ public class SetTutorialStep_NW : Network_NW_Base
 
 	protected override void SetFormParam()
 	{
-		DebugPrint_Normal("Login_NW : START");
+		DebugPrint_Normal("SetTutorialStep_NW : START");
 
 		AddField("api_ver",		""+GameDefine.sc_iAPIVersion, false);
 		AddField("page",		"tutorial", false);

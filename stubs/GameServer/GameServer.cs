@@ -1,0 +1,208 @@
+// Stand-in for the game's server: HTTP on 127.0.0.1. It answers each API form the scripts post
+// (fields page and func) with data/api/<page>.<func>.json, keeps the users of data/users.json in
+// memory with what the client sets, and serves data/asset/<name> with its Last-Modified time.
+// In an answer file a string "$NAME" stands for the value NAME of this request (set by the
+// request's handler below), else of the user (aol_id), else of the form; with no value the field
+// is left out. A new request is a data file, plus a handler where it changes or computes state.
+// Alone: dotnet run --project stubs/GameServer/GameServer.csproj -- PORT
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Text.Json.Nodes;
+using System.Threading;
+
+public class GameServer : IDisposable
+{
+	/// <summary>Changes the user or sets values for the answer; returns the HTTP status (200: answer).</summary>
+	private delegate int Handler(Dictionary<string, string> form, JsonObject user, JsonObject values);
+
+	public static readonly string DataDir = Path.Combine(AppContext.BaseDirectory, "GameServerData");
+	public readonly string Url;
+	public Action<string> m_log;
+	private readonly string m_dataDir;
+	private readonly JsonObject m_users = new JsonObject();
+	private readonly HttpListener m_listener = new HttpListener();
+	private readonly Dictionary<string, Handler> m_handlers = new Dictionary<string, Handler>();
+
+	public static void Main(string[] args)
+	{
+		GameServer server = new GameServer(DataDir, args.Length > 0 ? int.Parse(args[0]) : 8080);
+		server.m_log = Console.WriteLine;
+		Console.WriteLine("game server stand-in at " + server.Url);
+		Thread.Sleep(Timeout.Infinite);
+	}
+
+	/// <summary>Starts serving the data folder on the port (0: a free one).</summary>
+	public GameServer(string dataDir, int port)
+	{
+		m_dataDir = dataDir;
+		string users = Path.Combine(dataDir, "users.json");
+		if (File.Exists(users)) m_users = JsonNode.Parse(File.ReadAllText(users)).AsObject();
+		m_handlers["user.user_login"] = Login;
+		m_handlers["tutorial.tutorial_get_step"] = GetTutorialStep;
+		m_handlers["tutorial.tutorial_set_step"] = SetTutorialStep;
+		m_handlers["kouen.kouen_start_lp"] = StartLp;
+		if (port == 0) {
+			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+			probe.Start();
+			port = ((IPEndPoint)probe.LocalEndpoint).Port;
+			probe.Stop();
+		}
+		Url = "http://127.0.0.1:" + port + "/";
+		m_listener.Prefixes.Add(Url);
+		m_listener.Start();
+		new Thread(Serve) { IsBackground = true }.Start();
+	}
+
+	/// <summary>A user as the server keeps it now (null: none).</summary>
+	public JsonObject User(int aolId) { lock (m_users) return m_users[aolId.ToString()] as JsonObject; }
+
+	public void Dispose() { m_listener.Close(); }
+
+	// ---- requests with state ----
+	/// <summary>The saved guid must match the account's; opens a new session and counts it.</summary>
+	private static int Login(Dictionary<string, string> form, JsonObject user, JsonObject values)
+	{
+		string guid;
+		if (!form.TryGetValue("guid", out guid) || guid != (string)user["guid"]) return 403;
+		user["SID"] = Guid.NewGuid().ToString("N");
+		user["SCNT"] = (int)user["SCNT"] + 1;
+		return 200;
+	}
+
+	private static int GetTutorialStep(Dictionary<string, string> form, JsonObject user, JsonObject values)
+	{
+		JsonArray list = user["TUTORIAL"] as JsonArray;
+		if (list != null) values["COUNT"] = list.Count;
+		return 200;
+	}
+
+	/// <summary>Keeps the step of that tutorial type (a type sent without step keeps none); the update the server asked for is done.</summary>
+	private static int SetTutorialStep(Dictionary<string, string> form, JsonObject user, JsonObject values)
+	{
+		if (!(user["TUTORIAL"] is JsonArray)) user["TUTORIAL"] = new JsonArray();
+		JsonArray list = (JsonArray)user["TUTORIAL"];
+		int type = int.Parse(form["type"]);
+		JsonObject entry = null;
+		foreach (JsonNode e in list) if ((int)e["TYPE"] == type) entry = (JsonObject)e;
+		if (entry == null) { entry = new JsonObject(); entry["TYPE"] = type; list.Add(entry); }
+		string step;
+		if (form.TryGetValue("step", out step)) entry["STEP"] = int.Parse(step); else entry.Remove("STEP");
+		user["TUTORIAL_RESULT"] = 0;
+		return 200;
+	}
+
+	/// <summary>A live start costs one LP (RESULT 0); with none left nothing changes (RESULT 1). Keeps the live being played.</summary>
+	private static int StartLp(Dictionary<string, string> form, JsonObject user, JsonObject values)
+	{
+		int lp = (int)user["LP"];
+		values["RESULT"] = lp > 0 ? 0 : 1;
+		if (lp == 0) return 200;
+		user["LP"] = lp - 1;
+		user["RHYTHM_GAME_ID"] = int.Parse(form["rhythm_game_id"]);
+		return 200;
+	}
+
+	// ---- HTTP ----
+	private void Serve()
+	{
+		while (true) {
+			HttpListenerContext c;
+			try { c = m_listener.GetContext(); } catch (Exception) { return; }
+			try { Answer(c); } catch (Exception e) { Log("[server] " + e.Message); c.Response.Abort(); }
+		}
+	}
+
+	private void Answer(HttpListenerContext c)
+	{
+		int status = 200;
+		byte[] body;
+		string path = c.Request.Url.AbsolutePath, what;
+		if (path.StartsWith("/asset/")) {
+			string file = Path.Combine(m_dataDir, "asset", Uri.UnescapeDataString(path.Substring(7)));
+			what = "asset " + path.Substring(7);
+			if (File.Exists(file)) {
+				body = File.ReadAllBytes(file);
+				c.Response.AddHeader("Last-Modified", File.GetLastWriteTimeUtc(file).ToString("R"));
+			}
+			else { status = 404; body = new byte[0]; }
+		}
+		else {
+			Dictionary<string, string> form = ReadForm(c.Request);
+			string page, func;
+			form.TryGetValue("page", out page);
+			form.TryGetValue("func", out func);
+			what = page + "." + func + " " + string.Join(" ", FormText(form));
+			lock (m_users) status = Api(page + "." + func, form, out body);
+		}
+		Log("[server] " + what + " -> " + status);
+		c.Response.StatusCode = status;
+		c.Response.ContentLength64 = body.Length;
+		c.Response.OutputStream.Write(body, 0, body.Length);
+		c.Response.Close();
+	}
+
+	private int Api(string name, Dictionary<string, string> form, out byte[] body)
+	{
+		body = new byte[0];
+		string file = Path.Combine(m_dataDir, "api", name + ".json");
+		if (!File.Exists(file)) return 404;
+		string aolId;
+		JsonObject user = null;
+		if (form.TryGetValue("aol_id", out aolId)) {
+			user = m_users[aolId] as JsonObject;
+			if (user == null) return 404;
+		}
+		JsonObject values = new JsonObject();
+		Handler handler;
+		int status = m_handlers.TryGetValue(name, out handler) ? handler(form, user, values) : 200;
+		if (status != 200) return status;
+		string text = File.ReadAllText(file);
+		JsonNode answer;
+		try { answer = JsonNode.Parse(text); } catch (Exception) { answer = null; }
+		if (answer != null) text = Fill(answer, form, user, values).ToJsonString();
+		body = Encoding.UTF8.GetBytes(text);
+		return 200;
+	}
+
+	private static JsonNode Fill(JsonNode node, Dictionary<string, string> form, JsonObject user, JsonObject values)
+	{
+		JsonObject o = node as JsonObject;
+		if (o == null) return node;
+		foreach (string key in new List<string>(FieldNames(o))) {
+			JsonValue v = o[key] as JsonValue;
+			string s;
+			if (v == null || !v.TryGetValue(out s) || !s.StartsWith("$")) { Fill(o[key], form, user, values); continue; }
+			string name = s.Substring(1), fv;
+			JsonNode found = values[name] ?? (user == null ? null : user[name]);
+			if (found == null && form.TryGetValue(name, out fv)) found = fv;
+			if (found == null) o.Remove(key); else o[key] = found.DeepClone();
+		}
+		return o;
+	}
+
+	private static IEnumerable<string> FieldNames(JsonObject o) { foreach (KeyValuePair<string, JsonNode> p in o) yield return p.Key; }
+
+	private static Dictionary<string, string> ReadForm(HttpListenerRequest request)
+	{
+		Dictionary<string, string> form = new Dictionary<string, string>();
+		string text = new StreamReader(request.InputStream, Encoding.UTF8).ReadToEnd();
+		foreach (string pair in text.Split('&')) {
+			int eq = pair.IndexOf('=');
+			if (eq > 0) form[Unescape(pair.Substring(0, eq))] = Unescape(pair.Substring(eq + 1));
+		}
+		return form;
+	}
+
+	private static string Unescape(string s) { return Uri.UnescapeDataString(s.Replace('+', ' ')); }
+
+	private static IEnumerable<string> FormText(Dictionary<string, string> form)
+	{
+		foreach (KeyValuePair<string, string> p in form) if (p.Key != "page" && p.Key != "func") yield return p.Key + "=" + p.Value;
+	}
+
+	private void Log(string text) { Action<string> log = m_log; if (log != null) log(text); }
+}
