@@ -90,7 +90,7 @@ namespace UnityEngine
 			m_queue.Enqueue(animation);
 			return this[animation];
 		}
-		void Update()
+		internal void Update()
 		{
 			foreach (AnimationState s in m_states.Values) {
 				if (!s.m_playing) continue;
