@@ -33,7 +33,7 @@ public static class Program
 		switch (w[0]) {
 		case "quit": return false;
 		case "help":
-			Console.WriteLine("step N | click LABEL | tap OBJECT METHOD [ARG] | audio SECONDS | load SCENE | gui | sdk | sdk close [0|1|2] | quit");
+			Console.WriteLine("step N | click LABEL | tap OBJECT METHOD [ARG] | audio SECONDS | load SCENE | gui | objects | sdk | sdk close [0|1|2] | quit");
 			return true;
 		case "step": Steps(w.Length > 1 ? int.Parse(w[1]) : 1); return true;
 		case "click": GUI.Click(line.Substring(6)); Steps(2); return true;
@@ -48,6 +48,10 @@ public static class Program
 		case "audio": Feed(float.Parse(w[1])); Steps(2); return true;
 		case "load": Application.LoadLevel(w[1]); Steps(2); return true;
 		case "gui": Console.WriteLine("[gui] " + string.Join(" | ", GUI.g_drawn)); return true;
+		case "objects":
+			foreach (UnityEngine.Object o in UnityEngine.Object.FindObjectsOfType(typeof(Transform)))
+				if (((Transform)o).parent == null) Console.WriteLine("[objects] " + o.name);
+			return true;
 		case "sdk":
 			if (w.Length > 1 && w[1] == "close") { DorvaNexRecorder.closePage(w.Length > 2 ? int.Parse(w[2]) : 0); Steps(2); return true; }
 			Console.WriteLine("[sdk] recording=" + DorvaNexRecorder.g_recording + " paused=" + DorvaNexRecorder.g_paused

@@ -1,5 +1,6 @@
 // The host's scene builders: the objects each scene file would hold (scene files are not written).
 // The example and the tests both use them.
+using System.Collections.Generic;
 using UnityEngine;
 
 public static class Scenes
@@ -9,6 +10,8 @@ public static class Scenes
 	public static void RegisterAll()
 	{
 		EnginePlayer.RegisterScene("DorvaNexTest", BuildDorvaNexTest);
+		EnginePlayer.RegisterScene("DorvaNex", BuildDorvaNex);
+		EnginePlayer.RegisterScene("Movie", BuildMovie);
 	}
 
 	/// <summary>The capture controller under the name the SDK calls back, a listener and the sample screen.</summary>
@@ -22,5 +25,55 @@ public static class Scenes
 	public static DorvaNexCaptureController AddCaptureController()
 	{
 		return new GameObject(com.dorvanex.recx.DorvaNexRecorder.CALLBACK_OBJECT).AddComponent<DorvaNexCaptureController>();
+	}
+
+	/// <summary>The sound manager's object as the game has it (its SE list as the scene file holds it: empty).</summary>
+	public static CriManager AddCriManager()
+	{
+		CriManager cri = new GameObject("CRIManager").AddComponent<CriManager>();
+		cri.m_seSource = new List<CriAtomSource>();
+		return cri;
+	}
+
+	/// <summary>The recording option screen: its on/off sprites, movie button, web view, the recorder and the sound manager.</summary>
+	public static void BuildDorvaNex()
+	{
+		AddCriManager();
+		AddCaptureController();
+		new GameObject("Main Camera").AddComponent<AudioListener>();
+		new GameObject("DorvaNex").tag = "DorvaNex";
+		GameObject web = new GameObject("WebView");
+		web.SetActive(false);
+		web.AddComponent<Webview>();
+		DorvaNexManager m = new GameObject("DorvaNexManager").AddComponent<DorvaNexManager>();
+		m.m_dorvaNexRecordOn = Child(m.gameObject, "REC_on").AddComponent<UISprite>();
+		m.m_dorvaNexRecordOff = Child(m.gameObject, "REC_off").AddComponent<UISprite>();
+		m.m_dorvaNexMovieButton = Child(m.gameObject, "MovieButton").AddComponent<UITexture>();
+		m.m_webView = web;
+	}
+
+	/// <summary>Two movies: "TitleMovie" waits to be played, "EffectMovie" removes itself when it ends.</summary>
+	public static void BuildMovie()
+	{
+		AddMovie("TitleMovie", false);
+		AddMovie("EffectMovie", true);
+	}
+
+	public static CriMovie AddMovie(string name, bool autoDestroy)
+	{
+		GameObject go = new GameObject(name);
+		CriMovie movie = go.AddComponent<CriMovie>();
+		movie.m_criMana = go.AddComponent<CriManaPlayer>();
+		movie.m_mesh = go.AddComponent<MeshRenderer>();
+		movie.m_mesh.enabled = false;
+		movie.m_autoDestroy = autoDestroy;
+		return movie;
+	}
+
+	private static GameObject Child(GameObject parent, string name)
+	{
+		GameObject go = new GameObject(name);
+		go.transform.parent = parent.transform;
+		return go;
 	}
 }

@@ -5,4 +5,25 @@ using UnityEngine;
 /// </summary>
 public static class DataBase
 {
+	/// <summary>The game's web site (a setting): the pages below lie under it.</summary>
+	public static string g_webSiteUrl = "https://example.com/game/";
+
+	/// <summary>Each page is indexed by eTEXT_INFO, in the enum's order.</summary>
+	private static readonly string[] csPageName = {
+		"rec/terminal_list.html",
+		"help.html",
+		"terms.html",
+		"privacy.html",
+		"settlement.html",
+		"faq.html",
+		"deal.html",
+		"management_policy.html",
+		"hint.html"
+	};
+
+	/// <summary>The URL of one of the game's web pages.</summary>
+	public static string GetUrl(eTEXT_INFO info)
+	{
+		return g_webSiteUrl + csPageName[(int)info];
+	}
 }

@@ -119,6 +119,8 @@ namespace com.dorvanex.recx
 		public static int getBitRate() { return GetInt("bitRate", 25000); }
 		public static void setVoiceOverlayEnabled(bool enabled) { Set("voiceOverlay", enabled); }
 		public static void setCameraEnabled(bool needFaceCamera, int cameraViewPosition) { Set("camera", needFaceCamera ? "on@" + cameraViewPosition : "off"); }
+		/// <summary>From the sound middleware's bridge: its output is taken (true) or no longer (false).</summary>
+		public static void setCriAudioCapture(bool capture) { Set("criAudioCapture", capture); }
 		public static void setRecordStatusEnabled(bool needRecordStatus, int statusViewPosition) { Set("recordStatus", needRecordStatus ? "on@" + statusViewPosition : "off"); }
 	}
 }

@@ -1,0 +1,14 @@
+/// <summary>
+/// The game's web pages (DataBase.GetUrl).
+/// </summary>
+public enum eTEXT_INFO {
+	eOPEN_REC_WEBVIEW_URL,
+	eSETTING_HELP,
+	eOTHER_MENU_TERM_OF_USE,
+	eOTHER_MENU_PRIVACY,
+	eOTHER_MENU_SETTLEMENT,
+	eOTHER_MENU_FAQ,
+	eOTHER_MENU_DEAL,
+	eOTHER_MENU_MANAGEMENTPOLICY,
+	eOTHER_MENU_KORYAKU,
+}
