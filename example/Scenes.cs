@@ -1,5 +1,6 @@
 // The host's scene builders: the objects each scene file would hold (scene files are not written).
 // The example and the tests both use them.
+using System.Collections.Generic;
 using UnityEngine;
 
 public static class Scenes
@@ -10,6 +11,8 @@ public static class Scenes
 	{
 		EnginePlayer.RegisterScene("DorvaNexTest", BuildDorvaNexTest);
 		EnginePlayer.RegisterScene("Network", BuildNetwork);
+		EnginePlayer.RegisterScene("DorvaNex", BuildDorvaNex);
+		EnginePlayer.RegisterScene("Movie", BuildMovie);
 		EnginePlayer.RegisterScene("HomeMenu", BuildHomeMenu);
 	}
 
@@ -38,6 +41,56 @@ public static class Scenes
 		GameStateManager.g_LiveData.GameId = 1;
 	}
 
+	/// <summary>The sound manager's object as the game has it (its SE list as the scene file holds it: empty).</summary>
+	public static CriManager AddCriManager()
+	{
+		CriManager cri = new GameObject("CRIManager").AddComponent<CriManager>();
+		cri.m_seSource = new List<CriAtomSource>();
+		return cri;
+	}
+
+	/// <summary>The recording option screen: its on/off sprites, movie button, web view, the recorder and the sound manager.</summary>
+	public static void BuildDorvaNex()
+	{
+		AddCriManager();
+		AddCaptureController();
+		new GameObject("Main Camera").AddComponent<AudioListener>();
+		new GameObject("DorvaNex").tag = "DorvaNex";
+		GameObject web = new GameObject("WebView");
+		web.SetActive(false);
+		web.AddComponent<Webview>();
+		DorvaNexManager m = new GameObject("DorvaNexManager").AddComponent<DorvaNexManager>();
+		m.m_dorvaNexRecordOn = Child(m.gameObject, "REC_on").AddComponent<UISprite>();
+		m.m_dorvaNexRecordOff = Child(m.gameObject, "REC_off").AddComponent<UISprite>();
+		m.m_dorvaNexMovieButton = Child(m.gameObject, "MovieButton").AddComponent<UITexture>();
+		m.m_webView = web;
+	}
+
+	/// <summary>Two movies: "TitleMovie" waits to be played, "EffectMovie" removes itself when it ends.</summary>
+	public static void BuildMovie()
+	{
+		AddMovie("TitleMovie", false);
+		AddMovie("EffectMovie", true);
+	}
+
+	public static CriMovie AddMovie(string name, bool autoDestroy)
+	{
+		GameObject go = new GameObject(name);
+		CriMovie movie = go.AddComponent<CriMovie>();
+		movie.m_criMana = go.AddComponent<CriManaPlayer>();
+		movie.m_mesh = go.AddComponent<MeshRenderer>();
+		movie.m_mesh.enabled = false;
+		movie.m_autoDestroy = autoDestroy;
+		return movie;
+	}
+
+	private static GameObject Child(GameObject parent, string name)
+	{
+		GameObject go = new GameObject(name);
+		go.transform.parent = parent.transform;
+		return go;
+	}
+
 	/// <summary>
 	/// The home menu with the common header (global buttons live, janken, lesson, member, the menu
 	/// button and Button_L), the home screen's buttons and its entry animation (1 s), the dass and
@@ -53,9 +106,9 @@ public static class Scenes
 		for (int i = 0; i < names.Length; i++) {
 			GameObject btn = Button(common, "btn_" + names[i]);
 			btn.AddComponent<UIButtonOffset>();
-			header.m_menuButton[i] = Child(btn, "global_btn_" + names[i], true);
-			Child(btn, "gray_out", false);
-			Child(btn, "tutorial_mark_in", false);
+			header.m_menuButton[i] = Child(btn, "global_btn_" + names[i]);
+			Hidden(Child(btn, "gray_out"));
+			Hidden(Child(btn, "tutorial_mark_in"));
 		}
 		header.m_menuButtonOBject = Button(common, "btn_menu");
 		Button(common, "Button_L");
@@ -63,10 +116,10 @@ public static class Scenes
 		HomeMenuManager home = new GameObject("HomeMenuManager").AddComponent<HomeMenuManager>();
 		home.m_commonObj = common;
 		home.m_AllButtonObjects = new GameObject[] { Button(home.gameObject, "btn_present"), Button(home.gameObject, "btn_mission") };
-		GameObject panel = Child(home.gameObject, "home_panel", true);
+		GameObject panel = Child(home.gameObject, "home_panel");
 		Button(panel, "btn_event");
-		GameObject anim = Child(panel, "home_anim", true);
-		home.m_outAnimObjects = new GameObject[] { Child(anim, "home_banner", true) };
+		GameObject anim = Child(panel, "home_anim");
+		home.m_outAnimObjects = new GameObject[] { Child(anim, "home_banner") };
 		anim.AddComponent<Animation>().AddClip("in", 1f);
 		anim.GetComponent<Animation>().Play("in");
 		anim.AddComponent<AnimationController>();
@@ -76,25 +129,25 @@ public static class Scenes
 		dass.m_mainAnimation = dass.gameObject.AddComponent<Animation>();
 		dass.m_mainAnimation.AddClip("main", 2f);
 		dass.m_skipButton = Button(dass.gameObject, "btn_skip");
-		dass.m_getDirection = Child(dass.gameObject, "chara_get", true).AddComponent<CharaGetDirection>();
+		dass.m_getDirection = Child(dass.gameObject, "chara_get").AddComponent<CharaGetDirection>();
 		dass.m_getDirection.m_decideButton = Button(dass.m_getDirection.gameObject, "btn_get_decide");
-		Child(dass.m_getDirection.m_decideButton, "dass_decision_icon", false);
-		dass.m_dialog = Child(dass.gameObject, "dass_dialog", true).AddComponent<DassDialog>();
+		Hidden(Child(dass.m_getDirection.m_decideButton, "dass_decision_icon"));
+		dass.m_dialog = Child(dass.gameObject, "dass_dialog").AddComponent<DassDialog>();
 		dass.m_DecideButton = Button(dass.gameObject, "btn_decide");
-		dass.m_charaDeteil = Child(dass.gameObject, "chara_detail", true);
-		dass.m_charaDeteil.AddComponent<CharacterDeteilWindow>().m_modelObject = Child(dass.m_charaDeteil, "chara_model", true);
+		dass.m_charaDeteil = Child(dass.gameObject, "chara_detail");
+		dass.m_charaDeteil.AddComponent<CharacterDeteilWindow>().m_modelObject = Child(dass.m_charaDeteil, "chara_model");
 
 		SongSelectManager song = new GameObject("SongSelectManager").AddComponent<SongSelectManager>();
 		song.m_releaseMusicListBtn = Button(song.gameObject, "btn_release_list");
-		song.m_rewardDetailPanel = Child(song.gameObject, "reward_detail", false);
-		song.m_unitSelectObj = Child(song.gameObject, "unit_select", true);
-		Child(song.m_unitSelectObj, "unit_1", true).AddComponent<UIDragPanelContents>();
-		Child(song.m_unitSelectObj, "unit_2", true).AddComponent<UIDragPanelContents>();
-		Child(song.m_unitSelectObj, "unit_cursor", true);
+		song.m_rewardDetailPanel = Hidden(Child(song.gameObject, "reward_detail"));
+		song.m_unitSelectObj = Child(song.gameObject, "unit_select");
+		Child(song.m_unitSelectObj, "unit_1").AddComponent<UIDragPanelContents>();
+		Child(song.m_unitSelectObj, "unit_2").AddComponent<UIDragPanelContents>();
+		Child(song.m_unitSelectObj, "unit_cursor");
 
 		GameObject arrow = EnginePlayer.NewPrefab("TutorialArrow");
 		arrow.AddComponent<TutorialArrow>();
-		foreach (string a in new string[] { "dass_draw", "dass_decision_icon", "stage_select_music", "stage_select_start", "stage_select_guest" }) Child(arrow, a, false);
+		foreach (string a in new string[] { "dass_draw", "dass_decision_icon", "stage_select_music", "stage_select_start", "stage_select_guest" }) Hidden(Child(arrow, a));
 		new GameObject("TutorialManager").AddComponent<TutorialManager>().m_tutorialArrow = arrow;
 		new GameObject("Title_NW_Manager").AddComponent<Title_NW_Manager>();
 		new GameObject("Tutorial").AddComponent<TutorialHost>();
@@ -105,18 +158,16 @@ public static class Scenes
 	/// <summary>A button as the header's are: UIButton, collider and message on the object.</summary>
 	public static GameObject Button(GameObject parent, string name)
 	{
-		GameObject go = Child(parent, name, true);
+		GameObject go = Child(parent, name);
 		go.AddComponent<UIButton>();
 		go.AddComponent<BoxCollider>();
 		go.AddComponent<UIButtonMessage>();
 		return go;
 	}
 
-	public static GameObject Child(GameObject parent, string name, bool active)
+	private static GameObject Hidden(GameObject go)
 	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		go.SetActive(active);
+		go.SetActive(false);
 		return go;
 	}
 }

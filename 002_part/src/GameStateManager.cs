@@ -30,6 +30,13 @@ public static class GameStateManager
 	public static bool g_isSkipTutorial;
 	public static bool g_liveBgTutorialCheck;
 
+	/// <summary>The recording option: plays are recorded when on (kept in PlayerPrefs).</summary>
+	public static bool g_optionDorvanexRecord = false;
+
+	/// <summary>
+	/// Loads a scene. The second argument's meaning is not visible from the callers (true from the
+	/// title and the tutorial's end, false between menu pages); it changes nothing here.
+	/// </summary>
 	public static void LoadLevel(string sceneName, bool b)
 	{
 		Application.LoadLevel(sceneName);
