@@ -20,6 +20,9 @@ public class JSONObject
 	/// <summary>An element of this array (past its end throws).</summary>
 	public JSONObject this[int index] { get { return new JSONObject(m_node.AsArray()[index]); } }
 
+	/// <summary>The number of elements of this array.</summary>
+	public int Count { get { return m_node.AsArray().Count; } }
+
 	public int i { get { return m_node.GetValue<int>(); } }
 	public string str { get { return m_node.GetValue<string>(); } }
 }
