@@ -27,3 +27,13 @@ public class UITexture : UIWidget
 		set { m_texture = value; EnginePlayer.Log("[ngui] " + name + " texture " + (value != null ? value.name : "none")); }
 	}
 }
+
+public class UILabel : UIWidget
+{
+	private string m_text = "";
+	public string text
+	{
+		get { return m_text; }
+		set { m_text = value; EnginePlayer.Log("[ngui] " + name + " text " + value); }
+	}
+}
