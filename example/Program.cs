@@ -18,6 +18,9 @@ public static class Program
 		GameDefine.g_serverPath_Asset = server.Url + "asset/";
 		Console.WriteLine("[server] game server stand-in at " + server.Url);
 		Scenes.RegisterAll();
+		// The game's text table, which the game loads from its server before any screen.
+		SystemGlobalText.Instance.SetStartText();
+		EnginePlayer.RunUntil(SystemGlobalText.Instance.IsEnd, 10);
 		Application.LoadLevel(args.Length > 0 ? args[0] : Scenes.FIRST);
 		Steps(2);
 		Console.WriteLine("ready; type 'help' for the commands");
@@ -39,6 +42,7 @@ public static class Program
 		case "quit": return false;
 		case "help":
 			Console.WriteLine("step N | click LABEL | tap OBJECT METHOD [ARG] | audio SECONDS | load SCENE | gui | sdk | sdk close [0|1|2] | objects | nw | quit");
+			Console.WriteLine("tree OBJECT | scroll PANEL DY | owakare HEART TICKET");
 			return true;
 		case "step": Steps(w.Length > 1 ? int.Parse(w[1]) : 1); return true;
 		case "click": GUI.Click(line.Substring(6)); Steps(2); return true;
@@ -64,6 +68,27 @@ public static class Program
 			foreach (var p in DorvaNexRecorder.g_settings) Console.WriteLine("[sdk] " + p.Key + " = " + p.Value);
 			return true;
 		case "nw": Network(); return true;
+		case "tree": {
+			GameObject go = GameObject.Find(line.Substring(5).Trim());
+			if (go == null) Console.WriteLine("no active object named " + line.Substring(5).Trim());
+			else Tree(go.transform, "");
+			return true;
+		}
+		case "scroll": {
+			// The user drags a scroll panel: it moves by DY and its clip range the other way, keeping the view.
+			UIPanel panel = GameObject.Find(w[1]).GetComponent<UIPanel>();
+			Vector3 p = panel.transform.localPosition;
+			Vector4 c = panel.clipRange;
+			panel.transform.localPosition = new Vector3(p.x, p.y + float.Parse(w[2]), p.z);
+			panel.clipRange = new Vector4(c.x, c.y - float.Parse(w[2]), c.z, c.w);
+			Tree(panel.transform, "");
+			return true;
+		}
+		case "owakare":
+			// The farewell call takes two numbers, which a tap cannot pass.
+			GameObject.Find("ConfirmMultiCharaWindow").GetComponent<ConfirmMultiCharaWindow>().SettingOwakareParam(int.Parse(w[1]), int.Parse(w[2]));
+			Steps(2);
+			return true;
 		}
 		Console.WriteLine("unknown command; type 'help'");
 		return true;
@@ -78,6 +103,19 @@ public static class Program
 		}
 		string gui = string.Join(" | ", GUI.g_drawn);
 		if (gui != g_lastGui) { Console.WriteLine("[gui] " + gui); g_lastGui = gui; }
+	}
+
+	/// <summary>An object and those under it: inactive ones marked, a label's text, a button's state, a panel's position and clip range.</summary>
+	private static void Tree(Transform t, string indent)
+	{
+		string s = "[tree] " + indent + t.name + (t.gameObject.activeSelf ? "" : " (inactive)");
+		if (t.GetComponent<UILabel>() != null) s += " text \"" + t.GetComponent<UILabel>().text + "\"";
+		if (t.GetComponent<UIButton>() != null) s += t.GetComponent<UIButton>().isEnabled ? " enabled" : " disabled";
+		if (t.GetComponent<UITexture>() != null && t.GetComponent<UITexture>().mainTexture != null) s += " texture " + t.GetComponent<UITexture>().mainTexture.name;
+		UIPanel panel = t.GetComponent<UIPanel>();
+		if (panel != null) s += " position " + t.localPosition + " clip (" + panel.clipRange.x + ", " + panel.clipRange.y + ", " + panel.clipRange.z + ", " + panel.clipRange.w + ")";
+		Console.WriteLine(s);
+		foreach (Transform c in t) Tree(c, indent + "  ");
 	}
 
 	/// <summary>Waits for the API requests under way, then prints what the calls stored.</summary>

@@ -14,6 +14,7 @@ public static class Scenes
 		EnginePlayer.RegisterScene("DorvaNex", BuildDorvaNex);
 		EnginePlayer.RegisterScene("Movie", BuildMovie);
 		EnginePlayer.RegisterScene("HomeMenu", BuildHomeMenu);
+		EnginePlayer.RegisterScene("PointExchange", BuildPointExchange);
 	}
 
 	/// <summary>The capture controller under the name the SDK calls back, a listener and the sample screen.</summary>
@@ -153,6 +154,55 @@ public static class Scenes
 		new GameObject("Tutorial").AddComponent<TutorialHost>();
 		// The account the dass step's request is sent for (the server stand-in's user 1001).
 		GameStateManager.SetAolId(1001);
+	}
+
+	/// <summary>
+	/// The point-exchange top view "PointExchangeTop" (list root, category and detail buttons,
+	/// banner; its Init is called by a screen not held here), the two prefabs the views load by path
+	/// (a list item; the detail popup with its close button and a 0.5 s "out" animation), and the
+	/// confirmation window "ConfirmMultiCharaWindow" (title, message, heart and ticket icons, counts
+	/// and effects in its scroll panel "member_scroll").
+	/// </summary>
+	public static void BuildPointExchange()
+	{
+		GameObject item = EnginePlayer.NewPrefab("ListItem_PointExchange");
+		item.AddComponent<ListItem_PointExchange>();
+		EnginePlayer.RegisterResource("Game/PointExchange/ListItem_PointExchange", item);
+		GameObject pop = EnginePlayer.NewPrefab("UI Root (2D)_common_pop_01_S_PointDetail");
+		Button(pop, "btn_close");
+		GameObject pivot = Child(pop, "pivot_common_pop_all");
+		pivot.AddComponent<Animation>().AddClip("out", 0.5f);
+		pivot.AddComponent<AnimationController>();
+		pop.AddComponent<View_PointDetail>();
+		EnginePlayer.RegisterResource("Game/PointExchange/UI Root (2D)_common_pop_01_S_PointDetail", pop);
+
+		GameObject top = new GameObject("PointExchangeTop");
+		Child(top, "root").AddComponent<UIRoot>();
+		Button(top, "btn_categoty");
+		Button(top, "btn_detail");
+		Child(top, "banner").AddComponent<UITexture>();
+		top.AddComponent<View_PointExchangeTop>();
+
+		// Awake reads the scroll panel, so the window wakes once its fields are set.
+		ConfirmMultiCharaWindow w = Hidden(new GameObject("ConfirmMultiCharaWindow")).AddComponent<ConfirmMultiCharaWindow>();
+		w.m_TitleLabel = Label(w.gameObject, "title");
+		w.m_ConfirmMessageLabel = Label(w.gameObject, "message");
+		w.m_sclollPanel = Child(w.gameObject, "member_scroll");
+		w.m_sclollPanel.AddComponent<UIPanel>().clipRange = new Vector4(0, 0, 560, 320);
+		w.m_heartIconSprite = Child(w.m_sclollPanel, "icon_heart");
+		w.m_heartNumLabel = Label(w.m_sclollPanel, "num_heart");
+		w.m_heartIconEff = Child(w.m_sclollPanel, "eff_heart");
+		w.m_ticketIconSprite = Child(w.m_sclollPanel, "icon_ticket");
+		w.m_ticketNumLabel = Label(w.m_sclollPanel, "num_ticket");
+		w.m_ticketIconEff = Child(w.m_sclollPanel, "eff_ticket");
+		w.gameObject.SetActive(true);
+	}
+
+	private static GameObject Label(GameObject parent, string name)
+	{
+		GameObject go = Child(parent, name);
+		go.AddComponent<UILabel>();
+		return go;
 	}
 
 	/// <summary>A button as the header's are: UIButton, collider and message on the object.</summary>

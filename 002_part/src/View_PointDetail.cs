@@ -72,16 +72,16 @@ public class View_PointDetail : ViewBase
 	
 	private void CloseWindow(System.Action didClose = null)
 	{
+		// StopAllCoroutines ends any pending request; called inside the close it would end the close too.
+		StopAllCoroutines();
 		StartCoroutine(PlayCloseAnimation(didClose));
 	}
 	
 	private IEnumerator PlayCloseAnimation(System.Action didClose)
 	{
 		// Buttons are disabled first so that repeated taps cannot start a second close.
-		// StopAllCoroutines also ends any pending request.
 		IsEnableButton = false
 			;
-		StopAllCoroutines();
 		
 		var anim = GetScript<AnimationController>("pivot_common_pop_all");
 		anim.PlayOutAnimation();

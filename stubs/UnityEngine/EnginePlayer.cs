@@ -364,12 +364,13 @@ namespace UnityEngine
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
 					object v = f.GetValue(c);
 					if (v is Object) { Object mapped; if (map.TryGetValue((Object)v, out mapped)) f.SetValue(c, mapped); }
-					else if (v is Array && typeof(Object).IsAssignableFrom(v.GetType().GetElementType())) {
+					// Lists and arrays are the clone's own, as the engine's serialized copy gives.
+					else if (v is Array) {
 						Array a = (Array)((Array)v).Clone();
 						for (int i = 0; i < a.Length; i++) { Object e = a.GetValue(i) as Object; Object mapped; if ((object)e != null && map.TryGetValue(e, out mapped)) a.SetValue(mapped, i); }
 						f.SetValue(c, a);
 					}
-					else if (v is IList && v.GetType().IsGenericType && typeof(Object).IsAssignableFrom(v.GetType().GetGenericArguments()[0])) {
+					else if (v is IList && v.GetType().IsGenericType) {
 						IList l = (IList)Activator.CreateInstance(v.GetType());
 						foreach (object e in (IList)v) { Object mapped; l.Add((e is Object) && map.TryGetValue((Object)e, out mapped) ? mapped : e); }
 						f.SetValue(c, l);
