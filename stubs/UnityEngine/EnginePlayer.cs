@@ -346,6 +346,7 @@ namespace UnityEngine
 			foreach (Component c in source.m_components) {
 				if (c is Transform) continue;
 				Component cc = (Component)c.CloneShallow();
+				if (cc is Animation) ((Animation)cc).OwnStates();
 				cc.m_gameObject = go;
 				cc.m_destroyPending = false;
 				MonoBehaviour b = cc as MonoBehaviour;

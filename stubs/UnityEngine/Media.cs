@@ -63,6 +63,18 @@ namespace UnityEngine
 		private Dictionary<string, AnimationState> m_states = new Dictionary<string, AnimationState>();
 		private Queue<string> m_queue = new Queue<string>();
 
+		/// <summary>An instantiated copy plays its own states, not its original's.</summary>
+		internal void OwnStates()
+		{
+			Dictionary<string, AnimationState> states = m_states;
+			m_states = new Dictionary<string, AnimationState>();
+			m_queue = new Queue<string>(m_queue);
+			foreach (AnimationState s in states.Values) {
+				AnimationState copy = AddClip(s.name, s.length);
+				copy.speed = s.speed; copy.time = s.time; copy.m_playing = s.m_playing;
+			}
+		}
+
 		/// <summary>Host: gives the object a clip of this name and length in seconds.</summary>
 		public AnimationState AddClip(string name, float length)
 		{
