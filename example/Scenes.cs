@@ -15,6 +15,7 @@ public static class Scenes
 		EnginePlayer.RegisterScene("Movie", BuildMovie);
 		EnginePlayer.RegisterScene("HomeMenu", BuildHomeMenu);
 		EnginePlayer.RegisterScene("PointExchange", BuildPointExchange);
+		EnginePlayer.RegisterScene("Gacha", GachaHost.Build);
 	}
 
 	/// <summary>The capture controller under the name the SDK calls back, a listener and the sample screen.</summary>

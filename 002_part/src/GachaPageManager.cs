@@ -1408,16 +1408,19 @@ public partial class GachaPageManager : BaseManager
 			break;
 
         case enGachaPageStep.enChangeGroup:
-            // Puts the cached special ticket page and animation back at index 3 when the list does
-            // not hold 4 entries, before the list is rebuilt for the new group.
-            if (m_pageObj.Count != 4)
+            // The old group's pages are taken down before the list is rebuilt for the new group:
+            // the ones made for it are destroyed, the janken and ticket pages are filled again.
+            for (int i = 0; i < m_pageObj.Count; i++)
             {
-                m_pageObj.Insert(3, m_SpecialTicketObj);
+                m_pageObj[i].SetActive(false);
+                if ((m_pageObj[i] != m_jankenParentObject) && (m_pageObj[i] != m_ticketParentObject))
+                {
+                    m_outAnimObjects.Remove(m_pageAnim[i]);
+                    Destroy(m_pageObj[i]);
+                }
             }
-            if (m_pageAnim.Count != 4)
-            {
-                m_pageAnim.Insert(3, m_SpecialTicketAnim);
-            }
+            m_pageObj.Clear();
+            m_pageAnim.Clear();
             m_dassParentObject.GetComponent<DassParentManager>().DassDeleter();
             m_jankenParentObject.GetComponent<JankenParentManager>().JankenDeleter();
 // ページの色

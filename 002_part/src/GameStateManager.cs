@@ -33,6 +33,11 @@ public static class GameStateManager
 	/// <summary>The recording option: plays are recorded when on (kept in PlayerPrefs).</summary>
 	public static bool g_optionDorvanexRecord = false;
 
+	/// <summary>The idol group the player plays with (the group change sets it).</summary>
+	public static SELECTED_GROUP g_selectedGroup;
+	/// <summary>The screens show their group change button only when this is set.</summary>
+	public static bool g_DispChangeGroupBtn;
+
 	/// <summary>
 	/// Loads a scene. The second argument's meaning is not visible from the callers (true from the
 	/// title and the tutorial's end, false between menu pages); it changes nothing here.
@@ -40,5 +45,38 @@ public static class GameStateManager
 	public static void LoadLevel(string sceneName, bool b)
 	{
 		Application.LoadLevel(sceneName);
+	}
+
+	/// <summary>The gacha page to open first and the page within that type (used up when it opens).</summary>
+	public static EGACHA_FIRST_STATE g_gachaFirstState;
+	public static int g_gachaPagenum;
+	/// <summary>The draw the gacha page chose for the dass or janken scene: its id, a ten-pull, and
+	/// the tickets a ten-pull paid with tickets costs (0: paid with stones).</summary>
+	public static int g_sendDassId;
+	public static int g_sendJankenId;
+	public static bool g_isJuren;
+	public static int g_nJurenUseTicketCost;
+	/// <summary>The player's stones, paid stones and exchange tickets.</summary>
+	public static int g_stoneNum;
+	public static int g_PayStoneNum;
+	public static int g_ticketNum;
+	/// <summary>The shop page and category the shop scene opens on.</summary>
+	public static int g_newShopType;
+	public static int g_newShopCategoryId;
+
+	/// <summary>The header's page title and the message line at the foot of the screen.</summary>
+	public static string g_pageTitle;
+	public static string g_bottomMessage;
+
+	public static void SetPageTitle(string title)
+	{
+		g_pageTitle = title;
+		Debug.Log("[header] title " + title);
+	}
+
+	public static void SetBottomMessage(string message)
+	{
+		g_bottomMessage = message;
+		Debug.Log("[header] message " + message);
 	}
 }

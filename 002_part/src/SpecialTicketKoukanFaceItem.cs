@@ -23,7 +23,7 @@ public class SpecialTicketKoukanFaceItem : MonoBehaviour
 			if( Time.realtimeSinceStartup - m_lastTap > m_longTapDuration ){
 				m_tapFlag = false;
 				if( m_manager != null ){
-					m_manager.SendMessage( "LongTapFaceItem", gameObject );
+					m_manager.SendMessage( "LongTapSpecialTicketKoukanItem", gameObject );
 				}
 			}
 		}

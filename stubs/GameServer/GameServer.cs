@@ -3,7 +3,9 @@
 // memory with what the client sets, and serves data/asset/<name> with its Last-Modified time.
 // In an answer file a string "$NAME" stands for the value NAME of this request (set by the
 // request's handler below), else of the user (aol_id), else of the form; with no value the field
-// is left out. A new request is a data file, plus a handler where it changes or computes state.
+// is left out. An answer that differs by a form field is an object {"BY": field, value: answer,
+// ..., "*": answer for any other value}. A new request is a data file, plus a handler where it
+// changes or computes state.
 // Alone: dotnet run --project stubs/GameServer/GameServer.csproj -- PORT
 using System;
 using System.Collections.Generic;
@@ -45,6 +47,9 @@ public class GameServer : IDisposable
 		m_handlers["tutorial.tutorial_get_step"] = GetTutorialStep;
 		m_handlers["tutorial.tutorial_set_step"] = SetTutorialStep;
 		m_handlers["kouen.kouen_start_lp"] = StartLp;
+		m_handlers["gacha.gacha_list"] = Once("ASSET_ANNOUNCE_SEEN");
+		m_handlers["gacha.announce_list"] = Once("ANNOUNCE_NOTICED");
+		m_handlers["gacha.exchange_ticket"] = ExchangeTicket;
 		if (port == 0) {
 			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
 			probe.Start();
@@ -106,6 +111,56 @@ public class GameServer : IDisposable
 		return 200;
 	}
 
+	/// <summary>Answers the user's flag KEY (0 until set), then sets it: the user has now seen that.</summary>
+	private static Handler Once(string key)
+	{
+		return delegate(Dictionary<string, string> form, JsonObject user, JsonObject values) {
+			values[key] = user[key] == null ? 0 : user[key].DeepClone();
+			user[key] = 1;
+			return 200;
+		};
+	}
+
+	/// <summary>
+	/// Tickets for the member of exchange id (type 0: the group's ticket list; 1: the special
+	/// ticket page of currency_id). With enough tickets they are taken and the member joins
+	/// (JOIN_RESULT 1), or is sent by mail when the member box is full (2); IS_NEW when the user had
+	/// not got her, with her PROFILE. Too few: JOIN_RESULT 0. The counts after are answered.
+	/// </summary>
+	private int ExchangeTicket(Dictionary<string, string> form, JsonObject user, JsonObject values)
+	{
+		bool special = form["type"] == "1";
+		JsonArray nums = (JsonArray)user["SPECIAL_TICKET_NUMS"];
+		JsonNode item = null;
+		int page = -1;
+		if (special) {
+			JsonArray pages = (JsonArray)Answer("gacha.special_ticket_item_list", form)["PAGES"];
+			for (int i = 0; i < pages.Count; i++) if (pages[i]["CURRENCY_ID"].ToString() == form["currency_id"]) { page = i; item = Item(pages[i]["LIST"], form["id"]); }
+		}
+		else item = Item(Answer("gacha.ticket_item_list", form)["LIST"], form["id"]);
+		if (item == null) return 404;
+		int have = special ? (int)nums[page] : (int)user["TICKET_NUM"], cost = (int)item["TICKET"];
+		values["JOIN_RESULT"] = 0;
+		if (have >= cost) {
+			if (special) nums[page] = have - cost; else user["TICKET_NUM"] = have - cost;
+			JsonArray members = (JsonArray)user["MEMBERS"];
+			bool isNew = Item(members, item["UNIT_ID"].ToString()) == null;
+			values["JOIN_RESULT"] = members.Count >= (int)user["MEMBER_BOX"] ? 2 : 1;
+			values["IS_NEW"] = isNew ? 1 : 0;
+			if (isNew) { values["PROFILE"] = item["PROFILE"].DeepClone(); members.Add((int)item["UNIT_ID"]); }
+		}
+		values["TICKET_NUM"] = user["TICKET_NUM"].DeepClone();
+		values["SPECIAL_TICKET_NUMS"] = nums.DeepClone();
+		return 200;
+	}
+
+	/// <summary>The entry of a list whose ID (or whose value) is id.</summary>
+	private static JsonNode Item(JsonNode list, string id)
+	{
+		foreach (JsonNode e in (JsonArray)list) if ((e is JsonObject ? e["ID"] : e).ToString() == id) return e;
+		return null;
+	}
+
 	// ---- HTTP ----
 	private void Serve()
 	{
@@ -161,11 +216,22 @@ public class GameServer : IDisposable
 		int status = m_handlers.TryGetValue(name, out handler) ? handler(form, user, values) : 200;
 		if (status != 200) return status;
 		string text = File.ReadAllText(file);
-		JsonNode answer;
-		try { answer = JsonNode.Parse(text); } catch (Exception) { answer = null; }
+		JsonNode answer = Answer(name, form);
 		if (answer != null) text = Fill(answer, form, user, values).ToJsonString();
 		body = Encoding.UTF8.GetBytes(text);
 		return 200;
+	}
+
+	/// <summary>The answer file of that request as JSON, the member for the form's value if it answers BY a field (null: not JSON).</summary>
+	private JsonNode Answer(string name, Dictionary<string, string> form)
+	{
+		JsonNode answer;
+		try { answer = JsonNode.Parse(File.ReadAllText(Path.Combine(m_dataDir, "api", name + ".json"))); } catch (Exception) { return null; }
+		JsonObject o = answer as JsonObject;
+		if (o == null || o["BY"] == null) return answer;
+		string value;
+		form.TryGetValue((string)o["BY"], out value);
+		return (value != null ? o[value] : null) ?? o["*"];
 	}
 
 	private static JsonNode Fill(JsonNode node, Dictionary<string, string> form, JsonObject user, JsonObject values)
