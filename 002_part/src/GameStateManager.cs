@@ -33,6 +33,11 @@ public static class GameStateManager
 	/// <summary>The recording option: plays are recorded when on (kept in PlayerPrefs).</summary>
 	public static bool g_optionDorvanexRecord = false;
 
+	/// <summary>The idol group the player plays with (the group change sets it).</summary>
+	public static SELECTED_GROUP g_selectedGroup;
+	/// <summary>The screens show their group change button only when this is set.</summary>
+	public static bool g_DispChangeGroupBtn;
+
 	/// <summary>
 	/// Loads a scene. The second argument's meaning is not visible from the callers (true from the
 	/// title and the tutorial's end, false between menu pages); it changes nothing here.
