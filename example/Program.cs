@@ -12,7 +12,7 @@ public static class Program
 	{
 		EnginePlayer.g_platform = RuntimePlatform.Android;
 		PlayerPrefs.g_filePath = Path.Combine(Path.GetTempPath(), "dorvanex-example-prefs.txt");
-		GameServer server = new GameServer(GameServer.DataDir, 0);
+		GameServer server = new GameServer(GameServer.DataDir, 0, Path.Combine(Path.GetTempPath(), "dorvanex-example-users.json"));
 		server.m_log = Console.WriteLine;
 		GameDefine.g_serverPath_Api = server.Url + "api";
 		GameDefine.g_serverPath_Asset = server.Url + "asset/";

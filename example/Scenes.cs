@@ -5,7 +5,7 @@ using UnityEngine;
 
 public static class Scenes
 {
-	public const string FIRST = "DorvaNexTest";
+	public const string FIRST = "Title";
 
 	public static void RegisterAll()
 	{
@@ -13,6 +13,7 @@ public static class Scenes
 		EnginePlayer.RegisterScene("Network", BuildNetwork);
 		EnginePlayer.RegisterScene("DorvaNex", BuildDorvaNex);
 		EnginePlayer.RegisterScene("Movie", BuildMovie);
+		EnginePlayer.RegisterScene("Title", BuildTitle);
 	}
 
 	/// <summary>The capture controller under the name the SDK calls back, a listener and the sample screen.</summary>
@@ -81,6 +82,55 @@ public static class Scenes
 		movie.m_mesh.enabled = false;
 		movie.m_autoDestroy = autoDestroy;
 		return movie;
+	}
+
+	/// <summary>
+	/// The title screen: its API managers, the manager and the objects its fields name (the intro and
+	/// out animations 0.5 s each), the group choice and the background with its fade.
+	/// </summary>
+	public static void BuildTitle()
+	{
+		new GameObject("StartLoad_NW_Manager").AddComponent<StartLoad_NW_Manager>();
+		new GameObject("Title_NW_Manager").AddComponent<Title_NW_Manager>();
+		new GameObject("Select_NW_Manager").AddComponent<Select_NW_Manager>();
+		new GameObject("InitialInput_NW_Manager").AddComponent<InitialInput_NW_Manager>();
+		GameObject title = new GameObject("Title");
+		title.SetActive(false);	// woken once its fields are set
+		TitleManager m = title.AddComponent<TitleManager>();
+		m.m_inAnimationObjects = m.m_outAnimationObjects = new GameObject[] { Animated("Logo", "ex1", "ex2").gameObject };
+		m.m_anim = Animated("TitlePanel", "in", "out");
+		m.m_titleObj = new GameObject("TitleLogo");
+		m.m_leftMember = Members(m.m_memberLeftObject = new GameObject("MemberLeft"));
+		m.m_rightMember = Members(m.m_memberRightObject = new GameObject("MemberRight"));
+		m.m_takeoverButton = new GameObject("TakeoverButton");
+		m.m_takeoverInputButton = new GameObject("TakeoverInputButton");
+		m.m_loadingBarObject = new GameObject("LoadingBar");
+		m.m_chashClearWaitObject = new GameObject("CacheClearWait");
+		m.m_chashClearWaitLabel = Child(m.m_chashClearWaitObject, "CacheClearWaitLabel").AddComponent<UILabel>();
+		m.m_TapStartText = new GameObject("TapStart");
+		m.m_FirstGroupChangeManager = new GameObject("FirstGroupChange").AddComponent<FirstGroupChangeManager>();
+		m.m_FirstGroupChangeManager.m_groupSelectObject = new GameObject("GroupSelect");
+		m.m_FirstGroupChangeManager.m_groupSelectObject.SetActive(false);
+		m.m_BgTexture = new GameObject("BgTexture").AddComponent<UITexture>();
+		m.m_BgSprite = new GameObject("BgSprite").AddComponent<UISprite>();
+		m.m_BgSprite.gameObject.AddComponent<Animation>().AddClip("title_bg", 0.5f);
+		title.SetActive(true);
+	}
+
+	private static AnimationController Animated(string name, string first, string second)
+	{
+		GameObject go = new GameObject(name);
+		Animation anim = go.AddComponent<Animation>();
+		anim.AddClip(first, 0.5f);
+		anim.AddClip(second, 0.5f);
+		return go.AddComponent<AnimationController>();
+	}
+
+	private static GameObject[] Members(GameObject parent)
+	{
+		GameObject[] members = new GameObject[5];
+		for (int i = 0; i < members.Length; i++) members[i] = Child(parent, parent.name + i);
+		return members;
 	}
 
 	private static GameObject Child(GameObject parent, string name)

@@ -26,4 +26,16 @@ public static class DataBase
 	{
 		return g_webSiteUrl + csPageName[(int)info];
 	}
+
+	/// <summary>The title background's asset name (the server's file is it + ".png").</summary>
+	public static string GetTitleBg()
+	{
+		return "title_bg_0";
+	}
+
+	/// <summary>The selected group's bit among the downloads' group bits.</summary>
+	public static int GetGroupDownloadBit()
+	{
+		return 1 << (int)GameStateManager.g_selectedGroup;
+	}
 }

@@ -29,6 +29,27 @@ public static class GameStateManager
 	/// <summary>The recording option: plays are recorded when on (kept in PlayerPrefs).</summary>
 	public static bool g_optionDorvanexRecord = false;
 
+	/** @brief  Tutorial counter: where the tutorial scenes go on from. */
+	public static int g_tutorial = 0;
+	/** @brief  Invite (takeover) codes switched off by the server. */
+	public static bool g_bInviteCodeOff = false;
+	public static SELECTED_GROUP g_selectedGroup;
+	/** @brief  The scene the takeover code check returns to. */
+	public static string g_takeOverCheckNextName;
+	/** @brief  The first download: the scene after it, its tutorial mode, and the asset and group bits it fetches. */
+	public static string g_firstDLNextName;
+	public static int g_firstDLTutorialMode;
+	public static int g_firstDownloadBit;
+	public static int g_firstDownloadGroupBit;
+	/** @brief  The movie scene: which movie, whether it may not be skipped, and the scene after it. */
+	public static CriMovie.EMovieType g_movieType;
+	public static bool g_movieNotSkipFlag;
+	public static string g_nextSceneName;
+	/** @brief  The title screen's members. */
+	public static stTitleMemberData memData;
+	/** @brief  Each asset's last-modified unix time, by name (LastModifiedVersion). */
+	public static Dictionary<string, long> dcAssetTimeStamp = new Dictionary<string, long>();
+
 	/// <summary>
 	/// Loads a scene. The second argument's meaning is not visible from the callers (true from the
 	/// title and the tutorial's end, false between menu pages); it changes nothing here.

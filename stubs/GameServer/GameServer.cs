@@ -4,6 +4,7 @@
 // In an answer file a string "$NAME" stands for the value NAME of this request (set by the
 // request's handler below), else of the user (aol_id), else of the form; with no value the field
 // is left out. A new request is a data file, plus a handler where it changes or computes state.
+// The example keeps its users in a file between runs (the users file argument).
 // Alone: dotnet run --project stubs/GameServer/GameServer.csproj -- PORT
 using System;
 using System.Collections.Generic;
@@ -23,6 +24,7 @@ public class GameServer : IDisposable
 	public readonly string Url;
 	public Action<string> m_log;
 	private readonly string m_dataDir;
+	private readonly string m_usersFile;
 	private readonly JsonObject m_users = new JsonObject();
 	private readonly HttpListener m_listener = new HttpListener();
 	private readonly Dictionary<string, Handler> m_handlers = new Dictionary<string, Handler>();
@@ -35,16 +37,19 @@ public class GameServer : IDisposable
 		Thread.Sleep(Timeout.Infinite);
 	}
 
-	/// <summary>Starts serving the data folder on the port (0: a free one).</summary>
-	public GameServer(string dataDir, int port)
+	/// <summary>Starts serving the data folder on the port (0: a free one); with a users file, the users are read from it (once it exists) and written back after each request.</summary>
+	public GameServer(string dataDir, int port, string usersFile = null)
 	{
 		m_dataDir = dataDir;
-		string users = Path.Combine(dataDir, "users.json");
+		m_usersFile = usersFile;
+		string users = usersFile != null && File.Exists(usersFile) ? usersFile : Path.Combine(dataDir, "users.json");
 		if (File.Exists(users)) m_users = JsonNode.Parse(File.ReadAllText(users)).AsObject();
 		m_handlers["user.user_login"] = Login;
 		m_handlers["tutorial.tutorial_get_step"] = GetTutorialStep;
 		m_handlers["tutorial.tutorial_set_step"] = SetTutorialStep;
 		m_handlers["kouen.kouen_start_lp"] = StartLp;
+		m_handlers["user.user_create"] = UserCreate;
+		m_handlers["asset.last_modified"] = LastModified;
 		if (port == 0) {
 			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
 			probe.Start();
@@ -106,6 +111,40 @@ public class GameServer : IDisposable
 		return 200;
 	}
 
+	/// <summary>A new account for the device's guid, in the group chosen, with the next free id; no tutorial step saved yet.</summary>
+	private int UserCreate(Dictionary<string, string> form, JsonObject user, JsonObject values)
+	{
+		string guid, group;
+		if (!form.TryGetValue("guid", out guid) || guid == "" || !form.TryGetValue("group", out group)) return 400;
+		int aolId = 1001;
+		foreach (KeyValuePair<string, JsonNode> p in m_users) aolId = Math.Max(aolId, int.Parse(p.Key) + 1);
+		Random random = new Random();
+		JsonObject created = new JsonObject();
+		created["guid"] = guid;
+		created["GROUP"] = int.Parse(group);
+		created["HANDLE_NAME"] = "";
+		created["FRIEND_CODE"] = random.Next(100000000, 1000000000);
+		created["INVITE_CODE"] = Guid.NewGuid().ToString("N").Substring(0, 6).ToUpperInvariant();
+		created["SID"] = "";
+		created["SCNT"] = 0;
+		created["LP"] = 3;
+		created["TUTORIAL_RESULT"] = 0;
+		created["TUTORIAL"] = new JsonArray();
+		m_users[aolId.ToString()] = created;
+		values["AOL_ID"] = aolId;
+		return 200;
+	}
+
+	/// <summary>The unix time an asset file was last written (the Last-Modified its download carries).</summary>
+	private int LastModified(Dictionary<string, string> form, JsonObject user, JsonObject values)
+	{
+		string name;
+		string file = form.TryGetValue("name", out name) ? Path.Combine(m_dataDir, "asset", name) : "";
+		if (!File.Exists(file)) return 404;
+		values["LAST_MODIFIED"] = new DateTimeOffset(File.GetLastWriteTimeUtc(file)).ToUnixTimeSeconds();
+		return 200;
+	}
+
 	// ---- HTTP ----
 	private void Serve()
 	{
@@ -136,7 +175,10 @@ public class GameServer : IDisposable
 			form.TryGetValue("page", out page);
 			form.TryGetValue("func", out func);
 			what = page + "." + func + " " + string.Join(" ", FormText(form));
-			lock (m_users) status = Api(page + "." + func, form, out body);
+			lock (m_users) {
+				status = Api(page + "." + func, form, out body);
+				if (m_usersFile != null) File.WriteAllText(m_usersFile, m_users.ToJsonString());
+			}
 		}
 		Log("[server] " + what + " -> " + status);
 		c.Response.StatusCode = status;

@@ -118,6 +118,7 @@ namespace UnityEngine
 				if (Runs(b) && !b.m_started) { b.m_started = true; CallByName(b, "Start"); }
 			}
 			foreach (MonoBehaviour b in live) if (Runs(b) && b.m_started) CallByName(b, "Update");
+			foreach (GameObject go in SceneObjects()) if (go.activeInHierarchy) foreach (Animation anim in go.GetComponents<Animation>()) if (anim.enabled) anim.Tick();
 			foreach (var inv in new List<KeyValuePair<float, KeyValuePair<MonoBehaviour, string>>>(g_invokes)) {
 				if (inv.Key > g_time + 0.0001f) continue;
 				g_invokes.Remove(inv);
@@ -200,7 +201,8 @@ namespace UnityEngine
 				g_objects.Remove(go);
 				return;
 			}
-			Component comp = (Component)obj;
+			Component comp = obj as Component;
+			if (comp == null) { obj.m_destroyed = true; return; }	// an asset (a texture): no object holds it
 			if (comp is Transform && !comp.gameObject.m_destroyed && !comp.gameObject.m_destroyPending) return;
 			MonoBehaviour b = comp as MonoBehaviour;
 			if (b != null && b.m_awoken) CallByName(b, "OnDestroy");

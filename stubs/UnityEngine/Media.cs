@@ -90,7 +90,8 @@ namespace UnityEngine
 			m_queue.Enqueue(animation);
 			return this[animation];
 		}
-		void Update()
+		/// <summary>Each frame (the player calls it): the playing state advances; at its end the next queued one plays.</summary>
+		internal void Tick()
 		{
 			foreach (AnimationState s in m_states.Values) {
 				if (!s.m_playing) continue;
