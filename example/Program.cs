@@ -38,7 +38,7 @@ public static class Program
 		switch (w[0]) {
 		case "quit": return false;
 		case "help":
-			Console.WriteLine("step N | click LABEL | tap OBJECT METHOD [ARG] | audio SECONDS | load SCENE | gui | sdk | sdk close [0|1|2] | objects | nw | quit");
+			Console.WriteLine("step N | click LABEL | tap OBJECT METHOD [ARG] | audio SECONDS | load SCENE | gui | sdk | sdk close [0|1|2] | objects | nw | live [SONG [MOTION [STEP]]] | watch N [EVERY] | tutorial STEP | quit");
 			return true;
 		case "step": Steps(w.Length > 1 ? int.Parse(w[1]) : 1); return true;
 		case "click": GUI.Click(line.Substring(6)); Steps(2); return true;
@@ -64,6 +64,11 @@ public static class Program
 			foreach (var p in DorvaNexRecorder.g_settings) Console.WriteLine("[sdk] " + p.Key + " = " + p.Value);
 			return true;
 		case "nw": Network(); return true;
+		case "live": Live(w); return true;
+		case "watch":
+			for (int i = 1; i <= int.Parse(w[1]); i++) { Steps(1); if (i % (w.Length > 2 ? int.Parse(w[2]) : 30) == 0) ShowLive(); }
+			return true;
+		case "tutorial": GameStateManager.g_tutorial = TutorialStep(w[1]); Console.WriteLine("[live] tutorial=" + (eAtomTutorialStep)GameStateManager.g_tutorial); return true;
 		}
 		Console.WriteLine("unknown command; type 'help'");
 		return true;
@@ -95,6 +100,47 @@ public static class Program
 			foreach (TutorialData d in t.GetTutorialData()) list += " " + d.type + ":" + (d.type == ETutorialType.eSimplify ? d.simpliyStep.ToString() : ((int)d.step).ToString());
 		Console.WriteLine("[nw] tutorial result=" + t.GetResultType() + " list=" + list);
 		Console.WriteLine("[nw] access Title_NW_Manager=" + t.m_eAccessStep + " LivePrepare_NW_Manager=" + l.m_eAccessStep);
+	}
+
+	private static int TutorialStep(string s)
+	{
+		int n;
+		return int.TryParse(s, out n) ? n : (int)Enum.Parse(typeof(eAtomTutorialStep), s);
+	}
+
+	/// <summary>Loads the game's texts (song and unit names), sets the live's input with a camera path of 150 frames, loads "Live".</summary>
+	private static void Live(string[] w)
+	{
+		if (SystemGlobalText.Instance.m_textTable.Count == 0) {
+			SystemGlobalText.Instance.SetStartText();
+			EnginePlayer.RunUntil(delegate { return SystemGlobalText.Instance.IsEnd(); }, 10);
+		}
+		GameStateManager.g_tutorial = w.Length > 3 ? TutorialStep(w[3]) : 0;
+		LiveInput.Set(w.Length > 1 ? int.Parse(w[1]) : 1, w.Length > 2 ? int.Parse(w[2]) : 0, 150);
+		Application.LoadLevel("Live");
+		Steps(1);
+		ShowLive();
+	}
+
+	/// <summary>The live's state: song control and flags, the camera, each stage light.</summary>
+	private static void ShowLive()
+	{
+		GameObject sound = GameObject.FindWithTag("sound_parent");
+		GameObject cam = GameObject.Find("Main Camera");
+		if (sound == null || cam == null) { Console.WriteLine("[live] type 'live' first"); return; }
+		SoundControl s = sound.GetComponent<SoundControl>();
+		Console.WriteLine(string.Format("[live] music={0:F2}s countdown={1:F2}s start={2} readygo={3} end={4} result={5} tutorial={6} inTutorial={7} popup={8}",
+			s.m_time, s.m_playStartTime, s.m_gameStartObject.activeSelf, s.m_createIcomflag, LiveEnd.m_endFlag, LiveEnd.m_reslutFlag,
+			GameStateManager.g_tutorial >= 100 ? ((eAtomTutorialStep)GameStateManager.g_tutorial).ToString() : GameStateManager.g_tutorial.ToString(),
+			LiveTutorial.m_tutorialCheck, PopUpManager.Instance.m_isOpen ? PopUpManager.Instance.m_label : "-"));
+		Quaternion q = cam.transform.localRotation;
+		Console.WriteLine(string.Format("[camera] position={0} rotation=({1:F3}, {2:F3}, {3:F3}, {4:F3}) fov={5:F2}", cam.transform.localPosition, q.x, q.y, q.z, q.w, cam.GetComponent<Camera>().fieldOfView));
+		foreach (GameObject light in GameObject.FindGameObjectsWithTag("stage_light")) {
+			AnimationState a = light.GetComponent<Animation>()["Take 001"];
+			string parts = "";
+			foreach (Renderer r in light.GetComponentsInChildren<Renderer>()) parts += " " + r.name + "=" + (r.enabled ? "shown" : "hidden");
+			Console.WriteLine(string.Format("[light] {0} time={1:F4}s speed={2}{3}", light.name, a.time, a.speed, parts));
+		}
 	}
 
 	/// <summary>Feeds a stereo 440 Hz tone at the real rate (the recorder paces itself by the wall clock).</summary>

@@ -13,6 +13,7 @@ public static class Scenes
 		EnginePlayer.RegisterScene("Network", BuildNetwork);
 		EnginePlayer.RegisterScene("DorvaNex", BuildDorvaNex);
 		EnginePlayer.RegisterScene("Movie", BuildMovie);
+		EnginePlayer.RegisterScene("Live", BuildLive);
 	}
 
 	/// <summary>The capture controller under the name the SDK calls back, a listener and the sample screen.</summary>
@@ -72,15 +73,57 @@ public static class Scenes
 		AddMovie("EffectMovie", true);
 	}
 
-	public static CriMovie AddMovie(string name, bool autoDestroy)
+	public static CriMovie AddMovie(string name, bool autoDestroy, bool prefab = false)
 	{
-		GameObject go = new GameObject(name);
+		GameObject go = prefab ? EnginePlayer.NewPrefab(name) : new GameObject(name);
 		CriMovie movie = go.AddComponent<CriMovie>();
 		movie.m_criMana = go.AddComponent<CriManaPlayer>();
 		movie.m_mesh = go.AddComponent<MeshRenderer>();
 		movie.m_mesh.enabled = false;
 		movie.m_autoDestroy = autoDestroy;
 		return movie;
+	}
+
+	/// <summary>
+	/// The live (its input is set first: LiveInput.Set): the recorder, the ready-go movie prefab, the note creator, the song control on the object tagged "sound_parent"
+	/// (start object "GameStart", a 10 s countdown), the song loader, two lights tagged "stage_light"
+	/// (clip "Take 001"; a lamp and a beam, the second light's beam scaled to 0.1 on x), the stage,
+	/// the camera with Moani, and the live tutorial with its arrows (hidden until the tutorial shows them).
+	/// </summary>
+	public static void BuildLive()
+	{
+		AddCaptureController();
+		EnginePlayer.RegisterResource("CRI/Movie/EffectMovie", AddMovie("EffectMovie", true, true).gameObject);
+		new GameObject("RhythmIcomCreater").AddComponent<RhythmIcomCreater>();
+		GameObject sound = new GameObject("SoundControl");
+		sound.tag = "sound_parent";
+		SoundControl control = sound.AddComponent<SoundControl>();
+		control.m_gameStartObject = Child(sound, "GameStart");
+		control.m_startTime = 10f;
+		new GameObject("SoundCreater").AddComponent<SoundCreater>().m_soundNum = 1;
+		for (int i = 0; i < 2; i++) {
+			GameObject light = new GameObject("stage_light" + i);
+			light.tag = "stage_light";
+			light.AddComponent<Animation>().AddClip("Take 001", 120f);
+			Child(light, "lamp").AddComponent<MeshRenderer>();
+			GameObject beam = Child(light, "beam");
+			beam.AddComponent<MeshRenderer>();
+			beam.transform.localScale = new Vector3(i == 0 ? 1f : 0.1f, 1f, 1f);
+		}
+		new GameObject("Stage").AddComponent<StageControl>();
+		GameObject cam = new GameObject("Main Camera");
+		cam.AddComponent<AudioListener>();
+		cam.AddComponent<Moani>().m_camera = cam.AddComponent<Camera>();
+		GameObject tutorial = new GameObject("LiveTutorial");
+		tutorial.SetActive(false);
+		LiveTutorial t = tutorial.AddComponent<LiveTutorial>();
+		t.m_arrowParentObject = Child(tutorial, "arrow");
+		t.m_arrowParentObject.SetActive(false);
+		t.m_arrowScoreObject = Child(t.m_arrowParentObject, "score");
+		t.m_arrowMentalObject = Child(t.m_arrowParentObject, "mental");
+		t.m_arrowIconObject = Child(t.m_arrowParentObject, "icon");
+		t.m_arrowListenerObject = Child(t.m_arrowParentObject, "listener");
+		tutorial.SetActive(true);
 	}
 
 	private static GameObject Child(GameObject parent, string name)

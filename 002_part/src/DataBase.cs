@@ -26,4 +26,12 @@ public static class DataBase
 	{
 		return g_webSiteUrl + csPageName[(int)info];
 	}
+
+	/// <summary>Each group's tag on the play videos, indexed by SELECTED_GROUP.</summary>
+	private static readonly string[] csGroupTagName = { "Group AKB", "Group SKE", "Group NMB", "Group HKT" };
+
+	public static string GetGroupTagName(SELECTED_GROUP group)
+	{
+		return csGroupTagName[(int)group];
+	}
 }

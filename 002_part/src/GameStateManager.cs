@@ -15,6 +15,14 @@ public static class GameStateManager
 	public static string g_inviteCode;
 	/** @brief  The live chosen for the next play. */
 	public static stLiveData g_LiveData;
+	/** @brief  The tutorial step the player stands at (0: none). */
+	public static int g_tutorial = 0;
+	public static SELECTED_GROUP g_selectedGroup;
+	/** @brief  The units (decks) by unit and member slot, and the unit played with. */
+	public static stUnitData[,] g_UnitData;
+	public static int g_mainUnitNum = 0;
+	/** @brief  The judgement counts of the live being played. */
+	public static stResultData g_outputResultData;
 
 	public static int GetAolId()
 	{

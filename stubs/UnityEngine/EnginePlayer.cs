@@ -118,6 +118,7 @@ namespace UnityEngine
 				if (Runs(b) && !b.m_started) { b.m_started = true; CallByName(b, "Start"); }
 			}
 			foreach (MonoBehaviour b in live) if (Runs(b) && b.m_started) CallByName(b, "Update");
+			foreach (GameObject go in SceneObjects()) if (go.activeInHierarchy) foreach (Animation a in go.GetComponents<Animation>()) if (a.enabled) a.Advance();
 			foreach (var inv in new List<KeyValuePair<float, KeyValuePair<MonoBehaviour, string>>>(g_invokes)) {
 				if (inv.Key > g_time + 0.0001f) continue;
 				g_invokes.Remove(inv);

@@ -90,7 +90,8 @@ namespace UnityEngine
 			m_queue.Enqueue(animation);
 			return this[animation];
 		}
-		void Update()
+		/// <summary>The frame loop advances the playing state after the scripts' Update.</summary>
+		internal void Advance()
 		{
 			foreach (AnimationState s in m_states.Values) {
 				if (!s.m_playing) continue;
