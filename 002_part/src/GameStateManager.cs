@@ -15,6 +15,15 @@ public static class GameStateManager
 	public static string g_inviteCode;
 	/** @brief  The live chosen for the next play. */
 	public static stLiveData g_LiveData;
+	/** @brief  The tutorial step the player stands at (0: none). */
+	public static int g_tutorial = 0;
+	/** @brief  The idol group the player plays with (the group change sets it). */
+	public static SELECTED_GROUP g_selectedGroup;
+	/** @brief  The units (decks) by unit and member slot, and the unit played with. */
+	public static stUnitData[,] g_UnitData;
+	public static int g_mainUnitNum = 0;
+	/** @brief  The judgement counts of the live being played. */
+	public static stResultData g_outputResultData;
 
 	public static int GetAolId()
 	{
@@ -26,15 +35,12 @@ public static class GameStateManager
 		g_aolId = aolId;
 	}
 
-	public static int g_tutorial;
 	public static bool g_isSkipTutorial;
 	public static bool g_liveBgTutorialCheck;
 
 	/// <summary>The recording option: plays are recorded when on (kept in PlayerPrefs).</summary>
 	public static bool g_optionDorvanexRecord = false;
 
-	/// <summary>The idol group the player plays with (the group change sets it).</summary>
-	public static SELECTED_GROUP g_selectedGroup;
 	/// <summary>The screens show their group change button only when this is set.</summary>
 	public static bool g_DispChangeGroupBtn;
 	/** @brief  Invite (takeover) codes switched off by the server. */
