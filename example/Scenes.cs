@@ -5,7 +5,7 @@ using UnityEngine;
 
 public static class Scenes
 {
-	public const string FIRST = "DorvaNexTest";
+	public const string FIRST = "Title";
 
 	public static void RegisterAll()
 	{
@@ -15,6 +15,8 @@ public static class Scenes
 		EnginePlayer.RegisterScene("Movie", BuildMovie);
 		EnginePlayer.RegisterScene("HomeMenu", BuildHomeMenu);
 		EnginePlayer.RegisterScene("PointExchange", BuildPointExchange);
+		EnginePlayer.RegisterScene("Title", BuildTitle);
+		EnginePlayer.RegisterScene("Live", BuildLive);
 		EnginePlayer.RegisterScene("Gacha", GachaHost.Build);
 	}
 
@@ -75,15 +77,106 @@ public static class Scenes
 		AddMovie("EffectMovie", true);
 	}
 
-	public static CriMovie AddMovie(string name, bool autoDestroy)
+	public static CriMovie AddMovie(string name, bool autoDestroy, bool prefab = false)
 	{
-		GameObject go = new GameObject(name);
+		GameObject go = prefab ? EnginePlayer.NewPrefab(name) : new GameObject(name);
 		CriMovie movie = go.AddComponent<CriMovie>();
 		movie.m_criMana = go.AddComponent<CriManaPlayer>();
 		movie.m_mesh = go.AddComponent<MeshRenderer>();
 		movie.m_mesh.enabled = false;
 		movie.m_autoDestroy = autoDestroy;
 		return movie;
+	}
+
+	/// <summary>
+	/// The title screen: its API managers, the manager and the objects its fields name (the intro and
+	/// out animations 0.5 s each), the group choice and the background with its fade.
+	/// </summary>
+	public static void BuildTitle()
+	{
+		new GameObject("StartLoad_NW_Manager").AddComponent<StartLoad_NW_Manager>();
+		new GameObject("Title_NW_Manager").AddComponent<Title_NW_Manager>();
+		new GameObject("Select_NW_Manager").AddComponent<Select_NW_Manager>();
+		new GameObject("InitialInput_NW_Manager").AddComponent<InitialInput_NW_Manager>();
+		GameObject title = new GameObject("Title");
+		title.SetActive(false);	// woken once its fields are set
+		TitleManager m = title.AddComponent<TitleManager>();
+		m.m_inAnimationObjects = m.m_outAnimationObjects = new GameObject[] { Animated("Logo", "ex1", "ex2").gameObject };
+		m.m_anim = Animated("TitlePanel", "in", "out");
+		m.m_titleObj = new GameObject("TitleLogo");
+		m.m_leftMember = Members(m.m_memberLeftObject = new GameObject("MemberLeft"));
+		m.m_rightMember = Members(m.m_memberRightObject = new GameObject("MemberRight"));
+		m.m_takeoverButton = new GameObject("TakeoverButton");
+		m.m_takeoverInputButton = new GameObject("TakeoverInputButton");
+		m.m_loadingBarObject = new GameObject("LoadingBar");
+		m.m_chashClearWaitObject = new GameObject("CacheClearWait");
+		m.m_chashClearWaitLabel = Child(m.m_chashClearWaitObject, "CacheClearWaitLabel").AddComponent<UILabel>();
+		m.m_TapStartText = new GameObject("TapStart");
+		m.m_FirstGroupChangeManager = new GameObject("FirstGroupChange").AddComponent<FirstGroupChangeManager>();
+		m.m_FirstGroupChangeManager.m_groupSelectObject = new GameObject("GroupSelect");
+		m.m_FirstGroupChangeManager.m_groupSelectObject.SetActive(false);
+		m.m_BgTexture = new GameObject("BgTexture").AddComponent<UITexture>();
+		m.m_BgSprite = new GameObject("BgSprite").AddComponent<UISprite>();
+		m.m_BgSprite.gameObject.AddComponent<Animation>().AddClip("title_bg", 0.5f);
+		title.SetActive(true);
+	}
+
+	private static AnimationController Animated(string name, string first, string second)
+	{
+		GameObject go = new GameObject(name);
+		Animation anim = go.AddComponent<Animation>();
+		anim.AddClip(first, 0.5f);
+		anim.AddClip(second, 0.5f);
+		return go.AddComponent<AnimationController>();
+	}
+
+	private static GameObject[] Members(GameObject parent)
+	{
+		GameObject[] members = new GameObject[5];
+		for (int i = 0; i < members.Length; i++) members[i] = Child(parent, parent.name + i);
+		return members;
+	}
+
+	/// <summary>
+	/// The live (its input is set first: LiveInput.Set): the recorder, the ready-go movie prefab, the note creator, the song control on the object tagged "sound_parent"
+	/// (start object "GameStart", a 10 s countdown), the song loader, two lights tagged "stage_light"
+	/// (clip "Take 001"; a lamp and a beam, the second light's beam scaled to 0.1 on x), the stage,
+	/// the camera with Moani, and the live tutorial with its arrows (hidden until the tutorial shows them).
+	/// </summary>
+	public static void BuildLive()
+	{
+		AddCaptureController();
+		EnginePlayer.RegisterResource("CRI/Movie/EffectMovie", AddMovie("EffectMovie", true, true).gameObject);
+		new GameObject("RhythmIcomCreater").AddComponent<RhythmIcomCreater>();
+		GameObject sound = new GameObject("SoundControl");
+		sound.tag = "sound_parent";
+		SoundControl control = sound.AddComponent<SoundControl>();
+		control.m_gameStartObject = Child(sound, "GameStart");
+		control.m_startTime = 10f;
+		new GameObject("SoundCreater").AddComponent<SoundCreater>().m_soundNum = 1;
+		for (int i = 0; i < 2; i++) {
+			GameObject light = new GameObject("stage_light" + i);
+			light.tag = "stage_light";
+			light.AddComponent<Animation>().AddClip("Take 001", 120f);
+			Child(light, "lamp").AddComponent<MeshRenderer>();
+			GameObject beam = Child(light, "beam");
+			beam.AddComponent<MeshRenderer>();
+			beam.transform.localScale = new Vector3(i == 0 ? 1f : 0.1f, 1f, 1f);
+		}
+		new GameObject("Stage").AddComponent<StageControl>();
+		GameObject cam = new GameObject("Main Camera");
+		cam.AddComponent<AudioListener>();
+		cam.AddComponent<Moani>().m_camera = cam.AddComponent<Camera>();
+		GameObject tutorial = new GameObject("LiveTutorial");
+		tutorial.SetActive(false);
+		LiveTutorial t = tutorial.AddComponent<LiveTutorial>();
+		t.m_arrowParentObject = Child(tutorial, "arrow");
+		t.m_arrowParentObject.SetActive(false);
+		t.m_arrowScoreObject = Child(t.m_arrowParentObject, "score");
+		t.m_arrowMentalObject = Child(t.m_arrowParentObject, "mental");
+		t.m_arrowIconObject = Child(t.m_arrowParentObject, "icon");
+		t.m_arrowListenerObject = Child(t.m_arrowParentObject, "listener");
+		tutorial.SetActive(true);
 	}
 
 	private static GameObject Child(GameObject parent, string name)

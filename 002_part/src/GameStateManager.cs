@@ -15,6 +15,15 @@ public static class GameStateManager
 	public static string g_inviteCode;
 	/** @brief  The live chosen for the next play. */
 	public static stLiveData g_LiveData;
+	/** @brief  The tutorial step the player stands at (0: none). */
+	public static int g_tutorial = 0;
+	/** @brief  The idol group the player plays with (the group change sets it). */
+	public static SELECTED_GROUP g_selectedGroup;
+	/** @brief  The units (decks) by unit and member slot, and the unit played with. */
+	public static stUnitData[,] g_UnitData;
+	public static int g_mainUnitNum = 0;
+	/** @brief  The judgement counts of the live being played. */
+	public static stResultData g_outputResultData;
 
 	public static int GetAolId()
 	{
@@ -26,17 +35,31 @@ public static class GameStateManager
 		g_aolId = aolId;
 	}
 
-	public static int g_tutorial;
 	public static bool g_isSkipTutorial;
 	public static bool g_liveBgTutorialCheck;
 
 	/// <summary>The recording option: plays are recorded when on (kept in PlayerPrefs).</summary>
 	public static bool g_optionDorvanexRecord = false;
 
-	/// <summary>The idol group the player plays with (the group change sets it).</summary>
-	public static SELECTED_GROUP g_selectedGroup;
 	/// <summary>The screens show their group change button only when this is set.</summary>
 	public static bool g_DispChangeGroupBtn;
+	/** @brief  Invite (takeover) codes switched off by the server. */
+	public static bool g_bInviteCodeOff = false;
+	/** @brief  The scene the takeover code check returns to. */
+	public static string g_takeOverCheckNextName;
+	/** @brief  The first download: the scene after it, its tutorial mode, and the asset and group bits it fetches. */
+	public static string g_firstDLNextName;
+	public static int g_firstDLTutorialMode;
+	public static int g_firstDownloadBit;
+	public static int g_firstDownloadGroupBit;
+	/** @brief  The movie scene: which movie, whether it may not be skipped, and the scene after it. */
+	public static CriMovie.EMovieType g_movieType;
+	public static bool g_movieNotSkipFlag;
+	public static string g_nextSceneName;
+	/** @brief  The title screen's members. */
+	public static stTitleMemberData memData;
+	/** @brief  Each asset's last-modified unix time, by name (LastModifiedVersion). */
+	public static Dictionary<string, long> dcAssetTimeStamp = new Dictionary<string, long>();
 
 	/// <summary>
 	/// Loads a scene. The second argument's meaning is not visible from the callers (true from the

@@ -202,7 +202,8 @@ namespace UnityEngine
 				g_objects.Remove(go);
 				return;
 			}
-			Component comp = (Component)obj;
+			Component comp = obj as Component;
+			if (comp == null) { obj.m_destroyed = true; return; }	// an asset (a texture): no object holds it
 			if (comp is Transform && !comp.gameObject.m_destroyed && !comp.gameObject.m_destroyPending) return;
 			MonoBehaviour b = comp as MonoBehaviour;
 			if (b != null && b.m_awoken) CallByName(b, "OnDestroy");
