@@ -2,6 +2,7 @@
 // not written), and the object "GachaHost", which loads the game's texts (the title screen would
 // have) before it opens the page, prints a [gacha] line whenever the page's step or shown page
 // changes (with what can be tapped on that page), and closes the shop (a screen not held here).
+using System.Collections.Generic;
 using UnityEngine;
 
 public class GachaHost : MonoBehaviour
@@ -25,16 +26,20 @@ public class GachaHost : MonoBehaviour
 	/// <summary>The shop closes itself by deactivating.</summary>
 	void CloseShop() { GameObject.Find("Shop(Clone)").SetActive(false); }
 
-	/// <summary>The step, the page shown (of all) and what can be tapped on it.</summary>
+	/// <summary>The step, the page shown (of all) and what can be tapped on it; the asset announcement's page.</summary>
 	public static string State(GachaPageManager m)
 	{
 		string s = "[gacha] " + m.m_step;
 		if (m.m_pageObj.Count == 0 || m.m_pageNum >= m.m_pageObj.Count || m.m_pageObj[m.m_pageNum] == null) return s;
 		GameObject page = m.m_pageObj[m.m_pageNum];
 		s += " | page " + (m.m_pageNum + 1) + "/" + m.m_pageObj.Count + " " + page.name + ":";
+		List<string> items = new List<string>();
 		foreach (MonoBehaviour b in page.GetComponentsInChildren<MonoBehaviour>())
-			if (b is DassMenuItem || b is TicketKoukanItem || b is GachaMenu_AnnounceBanner) s += " " + b.name;
-		if (page.GetComponent<JankenParentManager>() != null) foreach (Transform t in page.transform) s += " " + t.name;
+			if (b is DassMenuItem || b is TicketKoukanItem || b is GachaMenu_AnnounceBanner) items.Add(b.name);
+		if (page.GetComponent<JankenParentManager>() != null) foreach (Transform t in page.transform) items.Add(t.name);
+		if (items.Count > 6) { items.RemoveRange(3, items.Count - 4); items.Insert(3, ".."); }
+		s += " " + string.Join(" ", items.ToArray());
+		if (m.m_assetAnnounce.activeSelf) s += " | asset announcement " + (m.m_assetAnnouncePage + 1) + "/" + m.m_assetAnnounceObj.Length;
 		return s;
 	}
 

@@ -50,7 +50,7 @@ public static class Program
 			GameObject go = GameObject.Find(w[1]);
 			if (go == null) { Console.WriteLine("no active object named " + w[1]); return true; }
 			if (w.Length < 4) go.SendMessage(w[2]);
-			else { int i; go.SendMessage(w[2], int.TryParse(w[3], out i) ? (object)i : w[3]); }
+			else { int i; bool b; go.SendMessage(w[2], int.TryParse(w[3], out i) ? (object)i : bool.TryParse(w[3], out b) ? (object)b : w[3]); }
 			Steps(2);
 			return true;
 		}

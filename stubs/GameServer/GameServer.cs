@@ -50,8 +50,7 @@ public class GameServer : IDisposable
 		m_handlers["tutorial.tutorial_get_step"] = GetTutorialStep;
 		m_handlers["tutorial.tutorial_set_step"] = SetTutorialStep;
 		m_handlers["kouen.kouen_start_lp"] = StartLp;
-		m_handlers["gacha.gacha_list"] = Once("ASSET_ANNOUNCE_SEEN");
-		m_handlers["gacha.announce_list"] = Once("ANNOUNCE_NOTICED");
+		m_handlers["gacha.announce_list"] = AnnounceList;
 		m_handlers["gacha.exchange_ticket"] = ExchangeTicket;
 		m_handlers["user.user_create"] = UserCreate;
 		m_handlers["asset.last_modified"] = LastModified;
@@ -116,14 +115,12 @@ public class GameServer : IDisposable
 		return 200;
 	}
 
-	/// <summary>Answers the user's flag KEY (0 until set), then sets it: the user has now seen that.</summary>
-	private static Handler Once(string key)
+	/// <summary>Whether the user has seen the announcements (0 the first time); they are seen now.</summary>
+	private static int AnnounceList(Dictionary<string, string> form, JsonObject user, JsonObject values)
 	{
-		return delegate(Dictionary<string, string> form, JsonObject user, JsonObject values) {
-			values[key] = user[key] == null ? 0 : user[key].DeepClone();
-			user[key] = 1;
-			return 200;
-		};
+		values["NOTICED"] = user["ANNOUNCE_NOTICED"] == null ? 0 : 1;
+		user["ANNOUNCE_NOTICED"] = 1;
+		return 200;
 	}
 
 	/// <summary>
