@@ -26,4 +26,10 @@ public static class DataBase
 	{
 		return g_webSiteUrl + csPageName[(int)info];
 	}
+
+	/// <summary>The asset-bundle path of a member's picture.</summary>
+	public static string GetMemberCont(int oshimenId, int pictureId)
+	{
+		return "/UI/Member/member_" + oshimenId + "_" + pictureId;
+	}
 }

@@ -38,6 +38,28 @@ public static class GameStateManager
 	/// <summary>The screens show their group change button only when this is set.</summary>
 	public static bool g_DispChangeGroupBtn;
 
+	/// <summary>The other menu shows the community plate when set (with this page).</summary>
+	public static bool g_isCommunity;
+	public static string g_communityUrl;
+	/// <summary>Hides the serial, takeover and invite code entries when set.</summary>
+	public static bool g_bInviteCodeOff;
+	/// <summary>The favourite member and its picture, as the screens show them.</summary>
+	public static int g_oshimenId;
+	public static int g_oshimenPictureId;
+	/// <summary>The scene the takeover code check returns to.</summary>
+	public static string g_takeOverCheckNextName;
+
+	/// <summary>
+	/// Shows the page's title on the header's label "PageTitle" (when the scene has one).
+	/// </summary>
+	public static void SetPageTitle(string title)
+	{
+		GameObject label = GameObject.Find("PageTitle");
+		if (label != null) {
+			label.GetComponent<UILabel>().text = title;
+		}
+	}
+
 	/// <summary>
 	/// Loads a scene. The second argument's meaning is not visible from the callers (true from the
 	/// title and the tutorial's end, false between menu pages); it changes nothing here.

@@ -45,6 +45,7 @@ public class GameServer : IDisposable
 		m_handlers["tutorial.tutorial_get_step"] = GetTutorialStep;
 		m_handlers["tutorial.tutorial_set_step"] = SetTutorialStep;
 		m_handlers["kouen.kouen_start_lp"] = StartLp;
+		m_handlers["group.group_change"] = ChangeGroup;
 		if (port == 0) {
 			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
 			probe.Start();
@@ -103,6 +104,20 @@ public class GameServer : IDisposable
 		if (lp == 0) return 200;
 		user["LP"] = lp - 1;
 		user["RHYTHM_GAME_ID"] = int.Parse(form["rhythm_game_id"]);
+		return 200;
+	}
+
+	/// <summary>Keeps the user's group (0-3) and answers the user's member of that group (RESULT 0); another group: RESULT 1, no change.</summary>
+	private static int ChangeGroup(Dictionary<string, string> form, JsonObject user, JsonObject values)
+	{
+		int group = int.Parse(form["group"]);
+		JsonArray members = (JsonArray)user["OSHIMEN"];
+		bool known = group >= 0 && group < members.Count;
+		values["RESULT"] = known ? 0 : 1;
+		if (!known) return 200;
+		user["GROUP"] = group;
+		values["OSHIMEN_ID"] = members[group]["ID"].DeepClone();
+		values["OSHIMEN_PICTURE_ID"] = members[group]["PICTURE_ID"].DeepClone();
 		return 200;
 	}
 
