@@ -17,6 +17,11 @@ public static class Program
 		GameDefine.g_serverPath_Api = server.Url + "api";
 		GameDefine.g_serverPath_Asset = server.Url + "asset/";
 		Console.WriteLine("[server] game server stand-in at " + server.Url);
+		// The game's texts, loaded as the title screen does (the example may start on another screen).
+		EnginePlayer.g_echo = false;
+		SystemGlobalText.Instance.SetStartText();
+		EnginePlayer.RunUntil(SystemGlobalText.Instance.IsEnd, 10);
+		EnginePlayer.g_echo = true;
 		Scenes.RegisterAll();
 		Application.LoadLevel(args.Length > 0 ? args[0] : Scenes.FIRST);
 		Steps(2);

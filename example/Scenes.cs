@@ -14,6 +14,7 @@ public static class Scenes
 		EnginePlayer.RegisterScene("DorvaNex", BuildDorvaNex);
 		EnginePlayer.RegisterScene("Movie", BuildMovie);
 		EnginePlayer.RegisterScene("HomeMenu", BuildHomeMenu);
+		EnginePlayer.RegisterScene("other_menu", BuildOtherMenu);
 	}
 
 	/// <summary>The capture controller under the name the SDK calls back, a listener and the sample screen.</summary>
@@ -153,6 +154,91 @@ public static class Scenes
 		new GameObject("Tutorial").AddComponent<TutorialHost>();
 		// The account the dass step's request is sent for (the server stand-in's user 1001).
 		GameStateManager.SetAolId(1001);
+	}
+
+	/// <summary>
+	/// The other menu: the header (page title, group change button), the menu (the animated parents
+	/// of the first plates, the drag panel with its grid, the member picture, two buttons the screen
+	/// turns off), the web view, the shop and menu-plate prefabs, the group change (a button per
+	/// group, a cursor and a wipe per group) and its API manager. Signed in as the server
+	/// stand-in's user 1001, in AKB with member 12; the community and code plates and the group
+	/// change button on.
+	/// </summary>
+	public static void BuildOtherMenu()
+	{
+		GameObject common = new GameObject("Common");
+		Common header = common.AddComponent<Common>();
+		Child(common, "PageTitle").AddComponent<UILabel>();
+		GameObject groupChangeButton = Button(common, "btn_group_change");
+
+		GameObject change = Hidden(new GameObject("GroupChange"));
+		GroupChangeManager group = change.AddComponent<GroupChangeManager>();
+		group.m_groupChangeUI = Child(change, "GroupSelect");
+		string[] names = { "AKB", "SKE", "NMB", "HKT" };
+		group.m_groupButton = new GameObject[names.Length];
+		group.m_wipeObj = new GameObject[names.Length];
+		for (int i = 0; i < names.Length; i++) {
+			group.m_groupButton[i] = Button(group.m_groupChangeUI, "btn_" + names[i]);
+			group.m_groupButton[i].transform.localPosition = new Vector3(200 * i - 300, 0, 0);
+			group.m_wipeObj[i] = Hidden(Animated(change, "wipe_" + names[i], 0.5f));
+		}
+		group.m_cursor = Child(group.m_groupChangeUI, "cursor");
+		header.m_groupChangeUI = group.m_groupChangeUI;
+		new GameObject("GroupChange_NW_Manager").AddComponent<GroupChange_NW_Manager>();
+
+		GameObject web = Hidden(new GameObject("WebView"));
+		web.AddComponent<Webview>();
+		GameObject shop = EnginePlayer.NewPrefab("Shop");
+		shop.AddComponent<ShopHost>();
+		GameObject plate = EnginePlayer.NewPrefab("MenuPlate");
+		UILabel label = Child(plate, "plate_label").AddComponent<UILabel>();
+		plate.AddComponent<MenuPlate>().m_label = label;
+
+		GameObject menu = new GameObject("OtherMenu");
+		GameObject anim = Animated(menu, "menu_anim", 0.3f);
+		GameObject panel = Child(menu, "Panel");
+		OtherPageManager page = new GameObject("OtherPageManager").AddComponent<OtherPageManager>();
+		page.m_invitecodeButton = Button(menu, "btn_invitecode");
+		page.m_codeButton = Button(menu, "btn_code");
+		page.m_ActiveOffObj = new GameObject[] { page.m_invitecodeButton, page.m_codeButton };
+		page.m_animObj = new GameObject[4];
+		for (int i = 0; i < page.m_animObj.Length; i++) page.m_animObj[i] = Child(anim, "plate_slot_" + i);
+		page.m_animControler = anim;
+		page.m_outAnimObjects = new GameObject[] { anim };
+		page.m_panel = panel.AddComponent<UIDraggablePanel>();
+		page.m_Grid = Child(panel, "Grid");
+		page.m_Grid.AddComponent<UIGrid>().cellHeight = 100f;
+		page.m_memberImage = Child(menu, "member_image");
+		page.m_memberImage.AddComponent<UITexture>();
+		page.m_commonObj = common;
+		page.m_webViewRoot = web;
+		page.m_shopPref = shop;
+		page.m_menuPlatePrefab = plate;
+		page.m_groupChangeManager = change;
+		page.m_groupChangeUI = group.m_groupChangeUI;
+		page.m_groupChangeButton = groupChangeButton;
+		page.m_otherMenu = menu;
+
+		// What the title screen and the login would have set (they are not in this scene).
+		GameStateManager.SetAolId(1001);
+		GameStateManager.g_selectedGroup = SELECTED_GROUP.SELECTED_GROUP_AKB;
+		GameStateManager.g_oshimenId = 12;
+		GameStateManager.g_oshimenPictureId = 1;
+		GameStateManager.g_isCommunity = true;
+		GameStateManager.g_bInviteCodeOff = false;
+		GameStateManager.g_communityUrl = DataBase.g_webSiteUrl + "community.html";
+		GameStateManager.g_DispChangeGroupBtn = true;
+	}
+
+	/// <summary>A child with "in" and "out" clips of that length and the controller that plays them.</summary>
+	private static GameObject Animated(GameObject parent, string name, float seconds)
+	{
+		GameObject go = Child(parent, name);
+		Animation a = go.AddComponent<Animation>();
+		a.AddClip("in", seconds);
+		a.AddClip("out", seconds);
+		go.AddComponent<AnimationController>();
+		return go;
 	}
 
 	/// <summary>A button as the header's are: UIButton, collider and message on the object.</summary>
