@@ -46,4 +46,10 @@ public static class DataBase
 	{
 		return csGroupTagName[(int)group];
 	}
+
+	/// <summary>The asset-bundle path of a member's picture.</summary>
+	public static string GetMemberCont(int oshimenId, int pictureId)
+	{
+		return "/UI/Member/member_" + oshimenId + "_" + pictureId;
+	}
 }

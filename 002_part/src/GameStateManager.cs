@@ -61,6 +61,24 @@ public static class GameStateManager
 	/** @brief  Each asset's last-modified unix time, by name (LastModifiedVersion). */
 	public static Dictionary<string, long> dcAssetTimeStamp = new Dictionary<string, long>();
 
+	/// <summary>The other menu shows the community plate when set (with this page).</summary>
+	public static bool g_isCommunity;
+	public static string g_communityUrl;
+	/// <summary>The favourite member and its picture, as the screens show them.</summary>
+	public static int g_oshimenId;
+	public static int g_oshimenPictureId;
+
+	/// <summary>
+	/// Shows the page's title on the header's label "PageTitle" (when the scene has one).
+	/// </summary>
+	public static void SetPageTitle(string title)
+	{
+		GameObject label = GameObject.Find("PageTitle");
+		if (label != null) {
+			label.GetComponent<UILabel>().text = title;
+		}
+	}
+
 	/// <summary>
 	/// Loads a scene. The second argument's meaning is not visible from the callers (true from the
 	/// title and the tutorial's end, false between menu pages); it changes nothing here.

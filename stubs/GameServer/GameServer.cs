@@ -50,6 +50,7 @@ public class GameServer : IDisposable
 		m_handlers["kouen.kouen_start_lp"] = StartLp;
 		m_handlers["user.user_create"] = UserCreate;
 		m_handlers["asset.last_modified"] = LastModified;
+		m_handlers["group.group_change"] = ChangeGroup;
 		if (port == 0) {
 			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
 			probe.Start();
@@ -142,6 +143,20 @@ public class GameServer : IDisposable
 		string file = form.TryGetValue("name", out name) ? Path.Combine(m_dataDir, "asset", name) : "";
 		if (!File.Exists(file)) return 404;
 		values["LAST_MODIFIED"] = new DateTimeOffset(File.GetLastWriteTimeUtc(file)).ToUnixTimeSeconds();
+		return 200;
+	}
+
+	/// <summary>Keeps the user's group (0-3) and answers the user's member of that group (RESULT 0); another group: RESULT 1, no change.</summary>
+	private static int ChangeGroup(Dictionary<string, string> form, JsonObject user, JsonObject values)
+	{
+		int group = int.Parse(form["group"]);
+		JsonArray members = user["OSHIMEN"] as JsonArray ?? new JsonArray();
+		bool known = group >= 0 && group < members.Count;
+		values["RESULT"] = known ? 0 : 1;
+		if (!known) return 200;
+		user["GROUP"] = group;
+		values["OSHIMEN_ID"] = members[group]["ID"].DeepClone();
+		values["OSHIMEN_PICTURE_ID"] = members[group]["PICTURE_ID"].DeepClone();
 		return 200;
 	}
 
