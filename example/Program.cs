@@ -23,9 +23,6 @@ public static class Program
 		EnginePlayer.RunUntil(SystemGlobalText.Instance.IsEnd, 10);
 		EnginePlayer.g_echo = true;
 		Scenes.RegisterAll();
-		// The game's text table, which the game loads from its server before any screen.
-		SystemGlobalText.Instance.SetStartText();
-		EnginePlayer.RunUntil(SystemGlobalText.Instance.IsEnd, 10);
 		Application.LoadLevel(args.Length > 0 ? args[0] : Scenes.FIRST);
 		Steps(2);
 		Console.WriteLine("ready; type 'help' for the commands");
@@ -151,13 +148,9 @@ public static class Program
 		return int.TryParse(s, out n) ? n : (int)Enum.Parse(typeof(eAtomTutorialStep), s);
 	}
 
-	/// <summary>Loads the game's texts (song and unit names), sets the live's input with a camera path of 150 frames, loads "Live".</summary>
+	/// <summary>Sets the live's input with a camera path of 150 frames, loads "Live".</summary>
 	private static void Live(string[] w)
 	{
-		if (SystemGlobalText.Instance.m_textTable.Count == 0) {
-			SystemGlobalText.Instance.SetStartText();
-			EnginePlayer.RunUntil(delegate { return SystemGlobalText.Instance.IsEnd(); }, 10);
-		}
 		GameStateManager.g_tutorial = w.Length > 3 ? TutorialStep(w[3]) : 0;
 		LiveInput.Set(w.Length > 1 ? int.Parse(w[1]) : 1, w.Length > 2 ? int.Parse(w[2]) : 0, 150);
 		Application.LoadLevel("Live");
