@@ -84,6 +84,8 @@ public class GachaHost : MonoBehaviour
 		GachaPageManager m = Hidden(new GameObject("GachaPageManager")).AddComponent<GachaPageManager>();
 		m.m_commonObj = Child(null, "Common");
 		m.m_commonObj.AddComponent<Common>();
+		Label(m.m_commonObj, "PageTitle");
+		Label(m.m_commonObj, "BottomMessage");
 		m.m_ActiveOff = new GameObject[] { Child(null, "Loading") };
 		m.m_UiRoot = Child(null, "UI Root");
 		GameObject cam = Child(m.m_UiRoot, "Camera");

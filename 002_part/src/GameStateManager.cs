@@ -61,6 +61,24 @@ public static class GameStateManager
 	/** @brief  Each asset's last-modified unix time, by name (LastModifiedVersion). */
 	public static Dictionary<string, long> dcAssetTimeStamp = new Dictionary<string, long>();
 
+	/// <summary>The other menu shows the community plate when set (with this page).</summary>
+	public static bool g_isCommunity;
+	public static string g_communityUrl;
+	/// <summary>The favourite member and its picture, as the screens show them.</summary>
+	public static int g_oshimenId;
+	public static int g_oshimenPictureId;
+
+	/// <summary>
+	/// Shows the page's title on the header's label "PageTitle" (when the scene has one).
+	/// </summary>
+	public static void SetPageTitle(string title)
+	{
+		GameObject label = GameObject.Find("PageTitle");
+		if (label != null) {
+			label.GetComponent<UILabel>().text = title;
+		}
+	}
+
 	/// <summary>
 	/// Loads a scene. The second argument's meaning is not visible from the callers (true from the
 	/// title and the tutorial's end, false between menu pages); it changes nothing here.
@@ -87,19 +105,15 @@ public static class GameStateManager
 	public static int g_newShopType;
 	public static int g_newShopCategoryId;
 
-	/// <summary>The header's page title and the message line at the foot of the screen.</summary>
-	public static string g_pageTitle;
-	public static string g_bottomMessage;
-
-	public static void SetPageTitle(string title)
-	{
-		g_pageTitle = title;
-		Debug.Log("[header] title " + title);
-	}
-
+	/// <summary>
+	/// Shows the message line at the foot of the screen on the header's label "BottomMessage" (when
+	/// the scene has one).
+	/// </summary>
 	public static void SetBottomMessage(string message)
 	{
-		g_bottomMessage = message;
-		Debug.Log("[header] message " + message);
+		GameObject label = GameObject.Find("BottomMessage");
+		if (label != null) {
+			label.GetComponent<UILabel>().text = message;
+		}
 	}
 }
