@@ -1,7 +1,7 @@
 // The host's part for the gacha page: the "Gacha" scene's objects and prefabs (scene files are
 // not written), and the object "GachaHost", which loads the game's texts (the title screen would
 // have) before it opens the page, prints a [gacha] line whenever the page's step or shown page
-// changes (with what can be tapped on that page), and closes the shop (a screen not held here).
+// changes (with what can be tapped on that page).
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -22,9 +22,6 @@ public class GachaHost : MonoBehaviour
 		if (state != m_last) Debug.Log(state);
 		m_last = state;
 	}
-
-	/// <summary>The shop closes itself by deactivating.</summary>
-	void CloseShop() { GameObject.Find("Shop(Clone)").SetActive(false); }
 
 	/// <summary>The step, the page shown (of all) and what can be tapped on it; the asset announcement's page.</summary>
 	public static string State(GachaPageManager m)
@@ -174,6 +171,7 @@ public class GachaHost : MonoBehaviour
 		m.m_WebViewEventObj = Prefab("WebView");
 		m.m_WebViewEventObj.AddComponent<Webview>();
 		m.m_shopPref = Prefab("Shop");
+		m.m_shopPref.AddComponent<ShopHost>();
 		m.m_CharaDeteil = Child(null, "CharaDetail");
 		CharacterDeteilWindow cd = m.m_CharaDeteil.AddComponent<CharacterDeteilWindow>();
 		cd.m_modelObject = Hidden(Child(m.m_CharaDeteil, "model"));

@@ -57,8 +57,8 @@ public class GachaTests : PlayerTest, IDisposable
 	public void PageLoadsItsListsInOrderOpensOnTheFirstDassPageAndADrawLeavesForDass()
 	{
 		Open();
-		List<string> gacha = m_requests.FindAll(delegate(string l) { return l.Contains("gacha.") || l.Contains("janken."); });
-		Assert.Equal(new string[] { "janken.janken_score", "gacha.janken_list", "gacha.gacha_list", "gacha.ticket_item_list", "gacha.special_ticket_item_list", "gacha.memorial_shop_banner", "gacha.announce_list" },
+		List<string> gacha = m_requests.FindAll(delegate(string l) { return !l.Contains("system."); });
+		Assert.Equal(new string[] { "group.group_change", "janken.janken_score", "gacha.janken_list", "gacha.gacha_list", "gacha.ticket_item_list", "gacha.special_ticket_item_list", "gacha.memorial_shop_banner", "gacha.announce_list" },
 			gacha.ConvertAll(delegate(string l) { return l.Split(' ')[1]; }).ToArray());
 		Assert.Equal("JankenPage DassScrollParent(Clone) DassScrollParent(Clone) DassScrollParent(Clone) TicketPage SpecialTicketPage_0 SpecialTicketPage_1 MemorialBanner(Clone) MemorialBanner(Clone)",
 			string.Join(" ", M.m_pageObj.ConvertAll(delegate(GameObject p) { return p.name; })));
