@@ -22,7 +22,13 @@ public class GachaTests : PlayerTest, IDisposable
 		PlayerPrefs.SetInt("TICKET", 1);
 	}
 
-	void IDisposable.Dispose() { m_server.Dispose(); Dispose(); }
+	void IDisposable.Dispose()
+	{
+		m_server.Dispose();
+		Dispose();
+		GameStateManager.g_selectedGroup = SELECTED_GROUP.SELECTED_GROUP_AKB;
+		GameStateManager.g_DispChangeGroupBtn = false;
+	}
 
 	private static GachaPageManager M;
 	private static PopUpManager Pop { get { return PopUpManager.Instance; } }
