@@ -1,2 +1,2 @@
-// Namespaces the scripts import with `using` but take no type from.
+// Stand-in for the engine: the UI namespace one script imports with `using` and takes no type from.
 namespace UnityEngine.UI { internal class NamespaceHolder { } }
