@@ -102,8 +102,8 @@ public static class Scenes
 		GameObject title = new GameObject("Title");
 		title.SetActive(false);	// woken once its fields are set
 		TitleManager m = title.AddComponent<TitleManager>();
-		m.m_inAnimationObjects = m.m_outAnimationObjects = new GameObject[] { Animated("Logo", "ex1", "ex2").gameObject };
-		m.m_anim = Animated("TitlePanel", "in", "out");
+		m.m_inAnimationObjects = m.m_outAnimationObjects = new GameObject[] { Animated(new GameObject("Logo"), 0.5f, "ex1", "ex2") };
+		m.m_anim = Animated(new GameObject("TitlePanel"), 0.5f).GetComponent<AnimationController>();
 		m.m_titleObj = new GameObject("TitleLogo");
 		m.m_leftMember = Members(m.m_memberLeftObject = new GameObject("MemberLeft"));
 		m.m_rightMember = Members(m.m_memberRightObject = new GameObject("MemberRight"));
@@ -120,15 +120,6 @@ public static class Scenes
 		m.m_BgSprite = new GameObject("BgSprite").AddComponent<UISprite>();
 		m.m_BgSprite.gameObject.AddComponent<Animation>().AddClip("title_bg", 0.5f);
 		title.SetActive(true);
-	}
-
-	private static AnimationController Animated(string name, string first, string second)
-	{
-		GameObject go = new GameObject(name);
-		Animation anim = go.AddComponent<Animation>();
-		anim.AddClip(first, 0.5f);
-		anim.AddClip(second, 0.5f);
-		return go.AddComponent<AnimationController>();
 	}
 
 	private static GameObject[] Members(GameObject parent)
@@ -180,10 +171,11 @@ public static class Scenes
 		tutorial.SetActive(true);
 	}
 
-	private static GameObject Child(GameObject parent, string name)
+	/// <summary>A new object under parent (at the root when parent is null).</summary>
+	public static GameObject Child(GameObject parent, string name)
 	{
 		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
+		if (parent != null) go.transform.parent = parent.transform;
 		return go;
 	}
 
@@ -324,7 +316,7 @@ public static class Scenes
 		for (int i = 0; i < names.Length; i++) {
 			group.m_groupButton[i] = Button(group.m_groupChangeUI, "btn_" + names[i]);
 			group.m_groupButton[i].transform.localPosition = new Vector3(200 * i - 300, 0, 0);
-			group.m_wipeObj[i] = Hidden(Animated(change, "wipe_" + names[i], 0.5f));
+			group.m_wipeObj[i] = Hidden(Animated(Child(change, "wipe_" + names[i]), 0.5f));
 		}
 		group.m_cursor = Child(group.m_groupChangeUI, "cursor");
 		header.m_groupChangeUI = group.m_groupChangeUI;
@@ -339,7 +331,7 @@ public static class Scenes
 		plate.AddComponent<MenuPlate>().m_label = label;
 
 		GameObject menu = new GameObject("OtherMenu");
-		GameObject anim = Animated(menu, "menu_anim", 0.3f);
+		GameObject anim = Animated(Child(menu, "menu_anim"), 0.3f);
 		GameObject panel = Child(menu, "Panel");
 		OtherPageManager page = new GameObject("OtherPageManager").AddComponent<OtherPageManager>();
 		page.m_invitecodeButton = Button(menu, "btn_invitecode");
@@ -374,13 +366,12 @@ public static class Scenes
 		GameStateManager.g_DispChangeGroupBtn = true;
 	}
 
-	/// <summary>A child with "in" and "out" clips of that length and the controller that plays them.</summary>
-	private static GameObject Animated(GameObject parent, string name, float seconds)
+	/// <summary>Gives the object two clips of that length ("in" and "out" unless named) and the controller that plays them.</summary>
+	public static GameObject Animated(GameObject go, float seconds, string first = "in", string second = "out")
 	{
-		GameObject go = Child(parent, name);
 		Animation a = go.AddComponent<Animation>();
-		a.AddClip("in", seconds);
-		a.AddClip("out", seconds);
+		a.AddClip(first, seconds);
+		a.AddClip(second, seconds);
 		go.AddComponent<AnimationController>();
 		return go;
 	}
@@ -395,7 +386,7 @@ public static class Scenes
 		return go;
 	}
 
-	private static GameObject Hidden(GameObject go)
+	public static GameObject Hidden(GameObject go)
 	{
 		go.SetActive(false);
 		return go;
