@@ -7,13 +7,12 @@ using Step = GachaPageManager.enGachaPageStep;
 /// <summary>The gacha page on the example's Gacha scene, its requests answered by the server stand-in (user 1001).</summary>
 public class GachaTests : PlayerTest, IDisposable
 {
-	private GameServer m_server = new GameServer(GameServer.DataDir, 0);
+	private GameServer m_server = StartServer(GameServer.DataDir);
 	private List<string> m_requests = new List<string>();
 
 	public GachaTests()
 	{
 		m_server.m_log = delegate(string l) { lock (m_requests) m_requests.Add(l); };
-		GameDefine.g_serverPath_Api = m_server.Url + "api";
 		GameStateManager.g_tutorial = 0;
 		GameStateManager.g_selectedGroup = SELECTED_GROUP.SELECTED_GROUP_AKB;
 		GameStateManager.g_gachaFirstState = EGACHA_FIRST_STATE.e_NONE;

@@ -26,11 +26,7 @@ public class LiveTests : PlayerTest
 	[Fact]
 	public void TheSongControlSetsUpTheRecorderCountsDownAndEndsTheLiveAtOnceWithoutMusic()
 	{
-		using (GameServer server = new GameServer(GameServer.DataDir, 0)) {
-			GameDefine.g_serverPath_Api = server.Url + "api";
-			SystemGlobalText.Instance.SetStartText();
-			Assert.True(EnginePlayer.RunUntil(delegate { return SystemGlobalText.Instance.IsEnd(); }, 10));
-		}
+		using (StartServer(GameServer.DataDir)) LoadTexts();
 		GameStateManager.g_userName = "Test User";
 		GameStateManager.g_selectedGroup = SELECTED_GROUP.SELECTED_GROUP_SKE;
 		GameStateManager.g_optionDorvanexRecord = true;

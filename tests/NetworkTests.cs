@@ -8,12 +8,11 @@ public class NetworkTests : PlayerTest, IDisposable
 {
 	private const Network_NW_ManagerBase.eAccessStep END = Network_NW_ManagerBase.eAccessStep.eEnd;
 	private const Network_NW_ManagerBase.eAccessStep ERROR = Network_NW_ManagerBase.eAccessStep.eEnd_Error;
-	private GameServer m_server = new GameServer(GameServer.DataDir, 0);
+	private GameServer m_server = StartServer(GameServer.DataDir);
 	private Title_NW_Manager m_title;
 
 	public NetworkTests()
 	{
-		GameDefine.g_serverPath_Api = m_server.Url + "api";
 		Application.LoadLevel("Network");
 		EnginePlayer.RunFrames(1);
 		m_title = Title_NW_Manager.GetInst();
@@ -111,8 +110,7 @@ public class NetworkTests : PlayerTest, IDisposable
 		string dir = Directory.CreateTempSubdirectory().FullName;
 		Directory.CreateDirectory(Path.Combine(dir, "api"));
 		File.WriteAllText(Path.Combine(dir, "api", "event.event_check.json"), "<html>Under maintenance</html>");
-		using (GameServer maintenance = new GameServer(dir, 0)) {
-			GameDefine.g_serverPath_Api = maintenance.Url + "api";
+		using (GameServer maintenance = StartServer(dir)) {
 			m_title.RequestCheckEvent();
 			Assert.Equal(ERROR, Wait(m_title));
 		}

@@ -7,14 +7,12 @@ using Xunit;
 public class OtherMenuTests : PlayerTest, IDisposable
 {
 	private const string CODES = "Serial code@-700,Purchase history@-800,Help@-900,FAQ@-1000,Hint site@-1100,Takeover code@-1200,Invite code@-1300,Terms of use@-1400";
-	private GameServer m_server = new GameServer(GameServer.DataDir, 0);
+	private GameServer m_server = StartServer(GameServer.DataDir);
 	private OtherPageManager m_page;
 
 	public OtherMenuTests()
 	{
-		GameDefine.g_serverPath_Api = m_server.Url + "api";
-		SystemGlobalText.Instance.SetStartText();
-		Assert.True(EnginePlayer.RunUntil(SystemGlobalText.Instance.IsEnd, 10));
+		LoadTexts();
 		Application.LoadLevel("other_menu");
 		m_page = GameObject.Find("OtherPageManager").GetComponent<OtherPageManager>();
 	}

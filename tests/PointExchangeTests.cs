@@ -35,11 +35,7 @@ public class PointExchangeTests : PlayerTest
 	[Fact]
 	public void ConfirmWindowRestoresItsScrollAndShowsOnlyTheCountsAboveZero()
 	{
-		using (GameServer server = new GameServer(GameServer.DataDir, 0)) {
-			GameDefine.g_serverPath_Api = server.Url + "api";
-			SystemGlobalText.Instance.SetStartText();
-			Assert.True(EnginePlayer.RunUntil(SystemGlobalText.Instance.IsEnd, 10));
-		}
+		using (StartServer(GameServer.DataDir)) LoadTexts();
 		Application.LoadLevel("PointExchange");
 		ConfirmMultiCharaWindow w = Go("ConfirmMultiCharaWindow").GetComponent<ConfirmMultiCharaWindow>();
 		UIPanel panel = w.m_sclollPanel.GetComponent<UIPanel>();

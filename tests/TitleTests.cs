@@ -36,9 +36,8 @@ public class TitleTests : PlayerTest, IDisposable
 	private void Serve(string dataDir)
 	{
 		if (m_server != null) m_server.Dispose();
-		m_server = new GameServer(dataDir, 0);
+		m_server = StartServer(dataDir);
 		m_server.m_log = delegate(string l) { lock (m_requests) m_requests.Add(l); };
-		GameDefine.g_serverPath_Api = m_server.Url + "api";
 		GameDefine.g_serverPath_Asset = m_server.Url + "asset/";
 	}
 

@@ -89,8 +89,7 @@ public class TutorialTests : PlayerTest
 	[Fact]
 	public void DassFrontGuidesToTheDecideButtonReportsTheStepAndReturnsHomeAfterTheEndPopup()
 	{
-		using (GameServer server = new GameServer(GameServer.DataDir, 0)) {
-			GameDefine.g_serverPath_Api = server.Url + "api";
+		using (GameServer server = StartServer(GameServer.DataDir)) {
 			GameStateManager.SetAolId(1002);
 			DassManager dass = Go("DassManager").GetComponent<DassManager>();
 			dass.m_mainAnimation.Play("main");

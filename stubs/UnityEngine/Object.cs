@@ -67,7 +67,6 @@ namespace UnityEngine
 		public GameObject gameObject { get { return m_gameObject; } }
 		public Transform transform { get { return m_gameObject.transform; } }
 		public override string name { get { return m_gameObject.name; } set { m_gameObject.name = value; } }
-		public string tag { get { return m_gameObject.tag; } }
 		public T GetComponent<T>() where T : Component { return m_gameObject.GetComponent<T>(); }
 		public void SendMessage(string methodName) { m_gameObject.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { m_gameObject.SendMessage(methodName, value); }
@@ -212,7 +211,6 @@ namespace UnityEngine
 			}
 		}
 		public Transform root { get { Transform t = this; while (t.m_parent != null) t = t.m_parent; return t; } }
-		public int childCount { get { return m_children.Count; } }
 		public Transform GetChild(int index) { return m_children[index]; }
 
 		public Transform FindChild(string name)

@@ -69,7 +69,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { EnginePlayer.Log("" + message); }
-		public static void LogWarning(object message) { EnginePlayer.Log("Warning: " + message); }
 		public static void LogError(object message) { EnginePlayer.Log("Error: " + message); }
 	}
 

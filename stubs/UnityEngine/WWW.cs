@@ -34,7 +34,6 @@ namespace UnityEngine
 			catch (Exception e) { m_error = e.Message; }
 		}
 
-		public string url { get; private set; }
 		public bool isDone { get { return m_task.IsCompleted; } }
 		public string error { get { return isDone ? m_error : null; } }
 		public byte[] bytes { get { return m_bytes; } }
