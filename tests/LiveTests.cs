@@ -124,9 +124,11 @@ public class LiveTests : PlayerTest
 		GameStateManager.g_tutorial = (int)eAtomTutorialStep.TUTORIAL_AQUARIUM_BUY;
 		EnginePlayer.RunFrames(1);
 		Assert.Equal("tutorial LIVE_TOUCH", PopUpManager.Instance.m_label);
-		Assert.Equal(0.5f, TutorialManager.Instance.m_ignoreTouchTime);
 		EnginePlayer.RunFrames(3);
+		PopUpManager.Instance.PushButton(1);
+		EnginePlayer.RunFrames(2);
 		Assert.Equal((int)eAtomTutorialStep.TUTORIAL_AQUARIUM_BUY, GameStateManager.g_tutorial);
+		EnginePlayer.RunFrames(12);
 		PopUpManager.Instance.PushButton(1);
 		EnginePlayer.RunFrames(2);
 		Assert.Equal((int)eAtomTutorialStep.TUTORIAL_END, GameStateManager.g_tutorial);

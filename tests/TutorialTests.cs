@@ -49,17 +49,17 @@ public class TutorialTests : PlayerTest
 	public void LessonStepOnlyTakesTheCollidersAndFreesTheLessonButton()
 	{
 		P.SetTutorial(eTUTORIAL_STEP.N_LESSON, true);
-		Has("photo=False | live:grey+msg janken:grey+msg lesson:on+col+msg+mark member:grey+msg menu:on+msg Button_L:on+msg | scene colliders on 5/14, buttons on 11/14");
+		Has("photo=False | live:grey+msg janken:grey+msg lesson:on+col+msg+mark member:grey+msg menu:grey+msg Button_L:grey+msg | scene colliders on 5/14, buttons on 5/14");
 	}
 
 	[Fact]
 	public void HomeStepFreesTheJankenButtonAgainWhenTheCounterReaches47()
 	{
 		P.SetTutorial(eTUTORIAL_STEP.HOME, true);
-		Has("photo=True | live:grey+col+msg janken:on+col+msg+mark lesson:grey+col+msg");
+		Has("photo=True | live:grey+msg janken:on+col+msg+mark lesson:grey+msg");
 		Go("btn_janken").GetComponent<UIButton>().isEnabled = false;
 		EnginePlayer.RunFrames(60);
-		Has("janken:grey+col+msg+mark");
+		Has("janken:grey+msg+mark");
 		GameStateManager.g_tutorial = 47;
 		EnginePlayer.RunFrames(1);
 		Has("janken:on+col+msg+mark");
@@ -69,7 +69,7 @@ public class TutorialTests : PlayerTest
 	public void DassSelectFreesJankenAndMenuInHomeAndOnTheGachaPageShowsTheDrawArrowAfterStep48AndThePopup()
 	{
 		P.SetTutorial(eTUTORIAL_STEP.DASSSELECT, true);
-		Has("photo=True | live:grey+col+msg janken:on+col+msg+mark lesson:grey+col+msg member:grey+col+msg menu:on+col+msg");
+		Has("photo=True | live:grey+msg janken:on+col+msg+mark lesson:grey+msg member:grey+msg menu:on+col+msg");
 
 		P.Set(new GachaPageManager());
 		P.SetTutorial(eTUTORIAL_STEP.DASSSELECT, true);
@@ -109,7 +109,7 @@ public class TutorialTests : PlayerTest
 			Has("Button_L:grey+msg | scene colliders on 2/14");
 			Go("dass_dialog").SetActive(false);
 			EnginePlayer.RunFrames(1);
-			Has("Button_L:grey+col+msg | scene colliders on 4/14");
+			Has("Button_L:on+col+msg | scene colliders on 4/14");
 			Assert.True(Shown("dass_decision_icon"));
 			dass.m_DecideButton.SetActive(false);
 			EnginePlayer.RunFrames(1);
@@ -130,7 +130,7 @@ public class TutorialTests : PlayerTest
 	public void LiveSelectLeadsThroughMusicGuestAndStartArrowsUntilTheLiveAt18()
 	{
 		P.SetTutorial(eTUTORIAL_STEP.LIVE_SELECT, true);
-		Has("menu:grey+col+msg Button_L:grey+col+msg | scene colliders on 13/14, buttons on 8/14");
+		Has("menu:grey+msg Button_L:grey+msg | scene colliders on 7/14, buttons on 7/14");
 		Assert.False(Go("btn_release_list").GetComponent<BoxCollider>().enabled);
 		P.step = TutorialProcess.LiveSelect.eANIME;
 		EnginePlayer.RunFrames(1);

@@ -54,10 +54,11 @@ public class PopUpManager : MonoBehaviour
 
 	/// <summary>
 	/// A tap on one of the popup's buttons: 1 for yes or OK, 0 for no. The popup closes.
+	/// While the tutorial ignores touches, the tap does nothing.
 	/// </summary>
 	public void PushButton(int returnData)
 	{
-		if (!m_isOpen) {
+		if (!m_isOpen || TutorialManager.IsIgnoreTouch()) {
 			return;
 		}
 		m_isOpen = false;

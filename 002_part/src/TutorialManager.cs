@@ -56,6 +56,14 @@ public class TutorialManager : MonoBehaviour
 		m_ignoreTouchTime = time;
 	}
 
+	/// <summary>
+	/// True while the time set by SetIgnoreTouchTime runs: the popup's buttons do nothing.
+	/// </summary>
+	public static bool IsIgnoreTouch()
+	{
+		return g_instance != null && g_instance.m_ignoreTouchTime > 0f;
+	}
+
 	void Update()
 	{
 		if (m_ignoreTouchTime > 0f) {

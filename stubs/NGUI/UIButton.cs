@@ -1,6 +1,6 @@
 // Stand-in for the NGUI UI library's button and event hookup (plain, members the scripts call).
-// A tap (the host's SendMessage "OnClick") runs the onClick callbacks while the button is enabled
-// and its collider takes touches.
+// A tap (the host's SendMessage "OnClick") runs the onClick callbacks while the button is enabled,
+// which is while its collider takes touches.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -12,7 +12,12 @@ public class EventDelegate
 
 	public EventDelegate(Callback callback) { m_callback = callback; }
 
-	public static void Add(List<EventDelegate> list, Callback callback) { list.Add(new EventDelegate(callback)); }
+	/// <summary>Adds the callback unless the list already holds it.</summary>
+	public static void Add(List<EventDelegate> list, Callback callback)
+	{
+		foreach (EventDelegate d in list) if (d.m_callback == callback) return;
+		list.Add(new EventDelegate(callback));
+	}
 
 	public static void Execute(List<EventDelegate> list)
 	{
@@ -24,12 +29,12 @@ public class UIButton : MonoBehaviour
 {
 	public List<EventDelegate> onClick = new List<EventDelegate>();
 	public bool m_grey;
-	private bool m_isEnabled = true;
 
+	/// <summary>The button's collider takes touches; setting it sets the collider and the colour.</summary>
 	public bool isEnabled
 	{
-		get { return m_isEnabled; }
-		set { m_isEnabled = value; UpdateColor(value, false); }
+		get { Collider col = GetComponent<Collider>(); return enabled && col != null && col.enabled; }
+		set { Collider col = GetComponent<Collider>(); if (col == null) return; col.enabled = value; UpdateColor(value, false); }
 	}
 
 	/// <summary>Shows the button greyed out when it is not enabled.</summary>
@@ -37,8 +42,6 @@ public class UIButton : MonoBehaviour
 
 	void OnClick()
 	{
-		BoxCollider box = GetComponent<BoxCollider>();
-		if (!m_isEnabled || !enabled || (box != null && !box.enabled)) return;
-		EventDelegate.Execute(onClick);
+		if (isEnabled) EventDelegate.Execute(onClick);
 	}
 }
