@@ -168,9 +168,9 @@ public class GachaHost : MonoBehaviour
 		tc.m_nameLabel = Label(m.m_ticketConfirmWindow, "name");
 		tc.m_ticketLabel = Label(m.m_ticketConfirmWindow, "ticket");
 
-		// the group change: a button per group, the cursor and a wipe per group
-		m.m_groupChangeUI = Scenes.Hidden(Scenes.Child(null, "GroupChangeUI"));
+		// the group change: its select (a button per group and the cursor) and a wipe per group
 		m.m_groupChangeManager = Scenes.Hidden(Scenes.Child(null, "GroupChangeManager"));
+		m.m_groupChangeUI = Scenes.Hidden(Scenes.Child(m.m_groupChangeManager, "GroupChangeUI"));
 		GroupChangeManager g = m.m_groupChangeManager.AddComponent<GroupChangeManager>();
 		g.m_groupChangeUI = m.m_groupChangeUI;
 		g.m_cursor = Scenes.Child(m.m_groupChangeUI, "cursor");

@@ -355,7 +355,9 @@ public static class Scenes
 		page.m_groupChangeButton = groupChangeButton;
 		page.m_otherMenu = menu;
 
-		// What the title screen and the login would have set (they are not in this scene).
+		// What the title screen and the login would have set (they are not in this scene), unless
+		// the game has set them already (an account is signed in): what the player chose stays.
+		if (GameStateManager.GetAolId() != 0) return;
 		GameStateManager.SetAolId(1001);
 		GameStateManager.g_selectedGroup = SELECTED_GROUP.SELECTED_GROUP_AKB;
 		GameStateManager.g_oshimenId = 12;

@@ -231,6 +231,7 @@ public class GachaTests : PlayerTest, IDisposable
 		Assert.Equal(Step.enWaitTicketPopUp, M.m_step);
 		Assert.Equal("Your member box is full: the member was sent to your mail.", Pop.m_label);
 		Assert.Equal(1, GameStateManager.g_ticketNum);
+		Assert.Equal("[1101,1102,1103]", m_server.User(1001)["MEMBERS"].ToJsonString());
 	}
 
 	[Fact]
@@ -241,7 +242,7 @@ public class GachaTests : PlayerTest, IDisposable
 		Open();
 		Tap("Ticket_211", "OnClick");
 		Assert.Equal("Not enough oshimen tickets.", Pop.m_label);
-		Assert.Equal(Step.enWaitPushButton, M.m_step);
+		Assert.Equal(Step.enWaitTicketPopUp, M.m_step);
 		Answer(1);
 		Turn("PressLeftCursol", 1);
 		Tap("Ticket_202", "OnClick");
@@ -334,7 +335,7 @@ public class GachaTests : PlayerTest, IDisposable
 		Tap("GachaPageManager", "OnGroupChange");
 		Tap("GachaPageManager", "PressReturn");
 		Assert.Equal(Step.enWaitPushButton, M.m_step);
-		Assert.False(M.m_groupChangeManager.activeSelf);
+		Assert.False(M.m_groupChangeManager.activeSelf || M.m_groupChangeUI.activeInHierarchy);
 
 		GameObject oldDass = M.m_pageObj[1];
 		Tap("GachaPageManager", "OnGroupChange");

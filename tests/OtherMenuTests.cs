@@ -145,6 +145,11 @@ public class OtherMenuTests : PlayerTest, IDisposable
 		Tap("OnGroupChangeButton");
 		Assert.True(g.m_groupChangeUI.activeInHierarchy);
 		Assert.Equal(100f, g.m_cursor.transform.localPosition.x);
+		// Back in the menu from another screen, the chosen group stays.
+		Application.LoadLevel("other_menu");
+		m_page = GameObject.Find("OtherPageManager").GetComponent<OtherPageManager>();
+		Frames(1);
+		Assert.Equal("/UI/Member/member_318_1", Member());
 	}
 
 	[Fact]

@@ -14,6 +14,7 @@ public abstract class PlayerTest : IDisposable
 		EnginePlayer.g_platform = RuntimePlatform.Android;
 		com.dorvanex.recx.DorvaNexRecorder.Reset();
 		DorvaNexCaptureController.inited = false;
+		GameStateManager.SetAolId(0);
 		typeof(SoundControl).Assembly.GetType("DorvaNexController").GetField("IsInitialized").SetValue(null, false);
 		Scenes.RegisterAll();
 	}

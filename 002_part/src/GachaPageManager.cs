@@ -892,6 +892,7 @@ public partial class GachaPageManager : BaseManager
                     PopUpManager.Instance.Create(0,-1,false);
                     PopUpManager.Instance.ChangeLabel(SystemGlobalText.Instance.GetText(0, 323));
                     PopUpManager.Instance.ChangeButtonType(2);
+                    m_step = enGachaPageStep.enWaitTicketPopUp;
                 }
 		    }
             else if (m_pushLeft == true)

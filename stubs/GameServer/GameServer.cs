@@ -127,8 +127,8 @@ public class GameServer : IDisposable
 	/// <summary>
 	/// Tickets for the member of exchange id (type 0: the group's ticket list; 1: the special
 	/// ticket page of currency_id). With enough tickets they are taken and the member joins
-	/// (JOIN_RESULT 1), or is sent by mail when the member box is full (2); IS_NEW when the user had
-	/// not got her, with her PROFILE. Too few: JOIN_RESULT 0. The counts after are answered.
+	/// (JOIN_RESULT 1; a new member goes into the box), or is sent by mail when the member box is
+	/// full (2); IS_NEW when the user had not got her, with her PROFILE. Too few: JOIN_RESULT 0. The counts after are answered.
 	/// </summary>
 	private int ExchangeTicket(Dictionary<string, string> form, JsonObject user, JsonObject values)
 	{
@@ -148,9 +148,11 @@ public class GameServer : IDisposable
 			if (special) nums[page] = have - cost; else user["TICKET_NUM"] = have - cost;
 			JsonArray members = (JsonArray)user["MEMBERS"];
 			bool isNew = Item(members, item["UNIT_ID"].ToString()) == null;
-			values["JOIN_RESULT"] = members.Count >= (int)user["MEMBER_BOX"] ? 2 : 1;
+			bool full = members.Count >= (int)user["MEMBER_BOX"];
+			values["JOIN_RESULT"] = full ? 2 : 1;
 			values["IS_NEW"] = isNew ? 1 : 0;
-			if (isNew) { values["PROFILE"] = item["PROFILE"].DeepClone(); members.Add((int)item["UNIT_ID"]); }
+			if (isNew) values["PROFILE"] = item["PROFILE"].DeepClone();
+			if (isNew && !full) members.Add((int)item["UNIT_ID"]);
 		}
 		values["TICKET_NUM"] = user["TICKET_NUM"].DeepClone();
 		values["SPECIAL_TICKET_NUMS"] = nums.DeepClone();
