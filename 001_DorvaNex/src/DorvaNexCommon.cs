@@ -27,3 +27,9 @@ public enum RECXFaceCameraSettingType
 	RECXFaceCameraSettingTypeVideoCamera = 1,
 	RECXFaceCameraSettingTypeVideoVoice = 2,
 };
+/// <summary>
+/// The kind of an uploaded video, in the upload events' args; nothing names a value yet.
+/// </summary>
+public enum RECXVideoType
+{
+};

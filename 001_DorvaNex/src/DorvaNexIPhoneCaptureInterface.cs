@@ -143,14 +143,14 @@ public class DorvaNexIPhoneCaptureInterface
 	public static extern void DORVANEX_ResetUser();
 
 	/// <summary>
-	/// Empty; called from the controller's Awake.
+	/// Empty.
 	/// </summary>
 	public static void InitInterface(){
 		
 	}
 
 	/// <summary>
-	/// Empty; called from the controller's OnDestroy.
+	/// Empty.
 	/// </summary>
 	public static void DisposeInterface()
 	{

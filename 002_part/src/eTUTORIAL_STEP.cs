@@ -3,9 +3,9 @@
 /// screens cast to this type: 0 is no tutorial; the title screen resumes each checkpoint at the
 /// next step (eEndUnit 6, eEndLiveTraining 26, eEndMain 29, eEndDass 35, eEndNormalLesson 38,
 /// eEndSpecialLesson 42, eEndLivePerformance 69); the song select waits for the live at 18 and the
-/// dass steps for 47, 48 and 49. The live's own steps (18 to 25) are eAtomTutorialStep.
-/// LIVE_TOUCH is shown in the live at eAtomTutorialStep.TUTORIAL_AQUARIUM_BUY, so the two agree.
-/// TICKET is shown once by its own flag, so it takes a value the counter never has.
+/// dass steps for 47, 48 and 49. The live tutorial's own steps are eAtomTutorialStep, from 100.
+/// LIVE_TOUCH is the popup the live tutorial shows. TICKET, the gacha page's popup, is shown once
+/// by its own flag, so it takes a value neither the counter nor eAtomTutorialStep has.
 /// </summary>
 public enum eTUTORIAL_STEP
 {
@@ -23,5 +23,5 @@ public enum eTUTORIAL_STEP
 	DASSFRONT = 48,
 	DASSEND = 49,
 	TUTORIAL_END = 69,
-	TICKET = 100,
+	TICKET = 200,
 }
