@@ -128,7 +128,8 @@ public class GameServer : IDisposable
 	/// Tickets for the member of exchange id (type 0: the group's ticket list; 1: the special
 	/// ticket page of currency_id). With enough tickets they are taken and the member joins
 	/// (JOIN_RESULT 1; a new member goes into the box), or is sent by mail when the member box is
-	/// full (2); IS_NEW when the user had not got her, with her PROFILE. Too few: JOIN_RESULT 0. The counts after are answered.
+	/// full (2); IS_NEW when the user had not got her, with her PROFILE. Too few: JOIN_RESULT 0.
+	/// The counts after are answered.
 	/// </summary>
 	private int ExchangeTicket(Dictionary<string, string> form, JsonObject user, JsonObject values)
 	{

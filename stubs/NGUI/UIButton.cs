@@ -28,17 +28,16 @@ public class EventDelegate
 public class UIButton : MonoBehaviour
 {
 	public List<EventDelegate> onClick = new List<EventDelegate>();
-	public bool m_grey;
 
-	/// <summary>The button's collider takes touches; setting it sets the collider and the colour.</summary>
+	/// <summary>The button's collider takes touches; setting it sets the collider.</summary>
 	public bool isEnabled
 	{
 		get { Collider col = GetComponent<Collider>(); return enabled && col != null && col.enabled; }
-		set { Collider col = GetComponent<Collider>(); if (col == null) return; col.enabled = value; UpdateColor(value, false); }
+		set { Collider col = GetComponent<Collider>(); if (col == null) return; col.enabled = value; }
 	}
 
-	/// <summary>Shows the button greyed out when it is not enabled.</summary>
-	public void UpdateColor(bool shouldBeEnabled, bool immediate) { m_grey = !shouldBeEnabled; }
+	/// <summary>The button's colour; nothing is drawn here.</summary>
+	public void UpdateColor(bool shouldBeEnabled, bool immediate) { }
 
 	void OnClick()
 	{
