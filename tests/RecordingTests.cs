@@ -122,8 +122,45 @@ public class RecordingTests : PlayerTest
 		Assert.Equal(44, header.Length);
 		Assert.Equal("RIFF", Encoding.ASCII.GetString(header, 0, 4));
 		Assert.Equal(512 + 36, BitConverter.ToInt32(header, 4));
+		Assert.Equal(new[] { 44100, 176400 }, new[] { BitConverter.ToInt32(header, 24), BitConverter.ToInt32(header, 28) });
 		Assert.Equal("data", Encoding.ASCII.GetString(header, 36, 4));
 		Assert.Equal(512, BitConverter.ToInt32(header, 40));
+	}
+
+	[Fact]
+	public void AtA48kHzOutputTheRecorderTakesAllTheAudioThatArrivesInRealTime()
+	{
+		LoadSample();
+		DorvaNexCaptureController c = Controller();
+		c.AudioRecorder.EnableAudioSettings = true;
+		c.OutputSampleRate = 48000;
+		int taken = 0;
+		c.AudioRecorder.OnRecordingEvent += delegate(object o, RecordingEventArgs e) { taken += e.dataLength; };
+		System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
+		c.StartRecording(true, false, RECXCaptureViewPosition.RECXCaptureViewPositionLeftTop, false, RECXCaptureViewPosition.RECXCaptureViewPositionLeftTop);
+		EnginePlayer.RunFrames(1);
+		System.Threading.Thread.Sleep(400);
+		for (int i = 0; i < 200; i++) EnginePlayer.FeedAudio(new float[256], 2);
+		double seconds = clock.Elapsed.TotalSeconds;
+		// More than a cap of 44.1 kHz stereo (176752.8 bytes a second, one callback over) lets through.
+		Assert.True(taken > 176752.8 * seconds + 512, taken + " bytes in " + seconds + " s");
+	}
+
+	[Fact]
+	public void AListenerKeptAcrossALoadGetsANewRecorderWithTheOldOnesStatus()
+	{
+		LoadSample();
+		DorvaNexCaptureController c = Controller();
+		c.StartRecording(true, false, RECXCaptureViewPosition.RECXCaptureViewPositionLeftTop, false, RECXCaptureViewPosition.RECXCaptureViewPositionLeftTop);
+		EnginePlayer.RunFrames(1);
+		DorvaNexAudioRecorder old = c.AudioRecorder;
+		UnityEngine.Object.DontDestroyOnLoad(old.gameObject);
+		EnginePlayer.RegisterScene("Next", delegate { });
+		Application.LoadLevel("Next");
+		EnginePlayer.RunFrames(1);
+		Assert.NotSame(old, c.AudioRecorder);
+		Assert.Same(old.gameObject, c.AudioRecorder.gameObject);
+		Assert.True(c.AudioRecorder.Recording);
 	}
 
 	[Fact]

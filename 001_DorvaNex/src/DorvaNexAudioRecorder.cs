@@ -74,9 +74,7 @@ public class DorvaNexAudioRecorder : MonoBehaviour
 	[SerializeField] private bool recording;
 	public bool Recording {
 		get { return recording; }
-		// The setter ignores its value and always sets true, so assigning false here never stops
-		// recording.
-		set { recording = true; }
+		set { recording = value; }
 	}
 
 	private bool applicationPaused;
@@ -85,6 +83,7 @@ public class DorvaNexAudioRecorder : MonoBehaviour
 	private long captureTime;
 	private long lastTime;
 	private int outputRate;
+	private int outputChannels = 2;
 
 	private bool enableAudioSettings;
 	public bool EnableAudioSettings {
@@ -120,10 +119,11 @@ public class DorvaNexAudioRecorder : MonoBehaviour
 		// 16384 maps a full-scale sample of 1.0 to half the short range; values beyond about 2.0
 		// overflow the cast.
 		scaleFactor = 16384;
-		// Sixteen bands of 128 samples each cover a buffer of up to 2048 floats; a longer buffer
-		// would index past the array.
+		// Sixteen bands of 128 samples each cover a buffer of up to 2048 floats; the samples of a
+		// longer buffer past that add to the last band.
 		spectrums = new float[16];
 		applicationPaused = false;
+		outputRate = AudioSettings.outputSampleRate;
 	}
 
 	// Use this for initialization
@@ -218,11 +218,12 @@ public class DorvaNexAudioRecorder : MonoBehaviour
 
 			// it seems OnAudioFilterRead does not guarantee invoked in a constant rate
 			// there is some time interval differential problem 
-			if (audioDataLength > Mathf.CeilToInt (176752.8f * (captureTime / 10000000f))) {
+			if (audioDataLength > Mathf.CeilToInt (outputRate * channels * 2 * 1.002f * (captureTime / 10000000f))) {
 				return;
 			}
 
 			int dataLen = ConvertAndWrite (data);
+			outputChannels = channels;
 
 			audioDataLength += dataLen;
 
@@ -233,9 +234,7 @@ public class DorvaNexAudioRecorder : MonoBehaviour
 
 				_OnRecordingEvent (this, recordingArgs);
 			}
-			// The whole buffer is sent even if it is larger than this callback's dataLen from an
-			// earlier, longer callback.
-			OpenVideoCaptureInterface.DORVANEX_WriteBytes(dataBuffer,dataBuffer.Length,outputRate,channels);
+			OpenVideoCaptureInterface.DORVANEX_WriteBytes(dataBuffer,dataLen,outputRate,channels);
 		}
 		
 	}
@@ -258,7 +257,7 @@ public class DorvaNexAudioRecorder : MonoBehaviour
 		for (int i = 0; i < dataSource.Length; ++i) {
 			if (needSpectrum) {
 				// e.g. sample 300 lands in band 2.
-				spectrumIndex = (int)(i / 128);
+				spectrumIndex = Math.Min ((int)(i / 128), spectrums.Length - 1);
 				spectrums [spectrumIndex] += Mathf.Abs (dataSource [i]);
 			}
 
@@ -275,7 +274,8 @@ public class DorvaNexAudioRecorder : MonoBehaviour
 		
 		}
 
-		return convertedDataSize;
+		// Nothing is converted while not recording.
+		return recording ? convertedDataSize : 0;
 
 	}
 
@@ -304,9 +304,7 @@ public class DorvaNexAudioRecorder : MonoBehaviour
 		byte[] SubchunkSize = BitConverter.GetBytes (fmtsubchunkSize);
 		stream.Write (SubchunkSize, 0, (int)SubchunkSize.Length);
 	
-		// Channels, byte rate and block align assume stereo regardless of the channels actually
-		// received.
-		ushort NumChannels = 2;		
+		ushort NumChannels = (ushort)outputChannels;		
 		byte[] AudioFormat = BitConverter.GetBytes ((ushort)1);
 		stream.Write (AudioFormat, 0, (int)AudioFormat.Length);
 
@@ -317,11 +315,11 @@ public class DorvaNexAudioRecorder : MonoBehaviour
 		byte[] SampleRate = BitConverter.GetBytes (sampleRate);
 		stream.Write (SampleRate, 0, (int)SampleRate.Length);
 
-		// Byte rate = channels 2 × 2 bytes × rate; e.g. 44100 Hz gives 176400.
-		byte[] ByteRate = BitConverter.GetBytes (2 * 2 * sampleRate);
+		// Byte rate = channels × 2 bytes × rate; e.g. stereo 44100 Hz gives 176400.
+		byte[] ByteRate = BitConverter.GetBytes ((uint)(NumChannels * 2) * sampleRate);
 		stream.Write (ByteRate, 0, (int)ByteRate.Length);
 
-		ushort blockAlign = 4;
+		ushort blockAlign = (ushort)(NumChannels * 2);
 		byte[] BlockAlign = BitConverter.GetBytes (blockAlign);
 		stream.Write (BlockAlign, 0, (int)BlockAlign.Length);
 

@@ -154,8 +154,8 @@ public class DorvaNexCaptureController : MonoBehaviour {
 				if (audioRecorder != null) {
 					// destroy the current recorder
 					audioRecorder.enabled = false;
-					audioRecorder.OnDestroyEvent -= OnAudioRecoderDestroyed;
 					GameObject.DestroyImmediate(audioRecorder);
+					audioRecorder.OnDestroyEvent -= OnAudioRecoderDestroyed;
 					audioRecorder = null;
 				}
 				
@@ -187,6 +187,10 @@ public class DorvaNexCaptureController : MonoBehaviour {
 	}
 
 	void OnDestroy () {
+		// A duplicate that removed itself in Awake leaves the first controller's interface open.
+		if (_instance != this) {
+			return;
+		}
 		if (_instance != null) {
 			_instance.OnStartedEvent -= OnStarted;
 		}

@@ -66,6 +66,7 @@ namespace UnityEngine
 
 	public class AudioSettings
 	{
-		public static int outputSampleRate { get; set; }
+		/// <summary>The mixer's rate, 44100 Hz until a script sets another.</summary>
+		public static int outputSampleRate = 44100;
 	}
 }

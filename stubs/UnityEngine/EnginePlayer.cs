@@ -62,6 +62,7 @@ namespace UnityEngine
 			g_time = 0; g_frame = 0; g_levelName = ""; g_levelIndex = 0; g_pendingLevel = null;
 			lock (g_log) g_log.Clear();
 			PlayerPrefs.g_prefs.Clear();
+			AudioSettings.outputSampleRate = 44100;
 		}
 
 		public static void RunFrames(int count) { for (int i = 0; i < count; i++) Frame(); }
