@@ -303,6 +303,12 @@ public class GachaTests : PlayerTest, IDisposable
 		M.CloseAssetAnnounce();
 		WaitStep(Step.enWaitPushButton);
 		Assert.False(M.m_announce.activeSelf);
+
+		m_server.User(1001)["ASSET_ANNOUNCE_FLAG"] = 1;
+		Application.LoadLevel("Gacha");
+		M = GameObject.Find("GachaHost").GetComponent<GachaHost>().m_page;
+		WaitStep(Step.enWaitPushButton);
+		Assert.False(M.m_assetAnnounce.activeSelf);
 	}
 
 	[Fact]

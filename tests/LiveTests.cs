@@ -56,6 +56,8 @@ public class LiveTests : PlayerTest
 		Assert.Equal(new object[] { false, 1 }, new object[] { DorvaNexRecorder.g_recording, DorvaNexRecorder.g_starts });
 		s.Reset();
 		Assert.Equal(new object[] { 0f, 0f, false, false }, new object[] { s.m_playStartTime, s.m_maxTime, s.m_createIcomflag, s.m_playCheck });
+		EnginePlayer.RunFrames(2);
+		Assert.Equal(new object[] { 0f, false }, new object[] { s.m_playStartTime, s.m_createIcomflag });
 	}
 
 	[Fact]

@@ -30,6 +30,9 @@ public class PointExchangeTests : PlayerTest
 		top.SendMessage("Init");
 		EnginePlayer.RunFrames(2);
 		Assert.Single(top.GetComponents<AttachAssetBundleTexture>());
+		Object[] items = Object.FindObjectsOfType(typeof(ListItem_PointExchange));
+		Assert.Equal(10, items.Length);
+		Assert.All(items, delegate(Object i) { Assert.Same(Go("root").transform, ((Component)i).transform.parent); });
 	}
 
 	[Fact]
@@ -53,6 +56,6 @@ public class PointExchangeTests : PlayerTest
 
 		w.SettingProtectParam();
 		Assert.Equal("Protect these members?", w.m_ConfirmMessageLabel.GetComponent<UILabel>().text);
-		Assert.Equal(new[] { true, true, true, false, false, false }, System.Array.ConvertAll(shown, delegate(GameObject g) { return g.activeSelf; }));
+		Assert.Equal(new[] { false, false, false, false, false, false }, System.Array.ConvertAll(shown, delegate(GameObject g) { return g.activeSelf; }));
 	}
 }

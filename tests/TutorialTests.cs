@@ -41,7 +41,7 @@ public class TutorialTests : PlayerTest
 
 		P.Reset();
 		Assert.False(P.PhotoButtonFlag);
-		Has("live:on+col+msg+ofs+mark janken:on+col+ofs lesson:on+col+ofs member:on+col+ofs menu:on+col Button_L:on+col | scene colliders on 14/14, buttons on 14/14");
+		Has("live:on+col+msg+ofs+mark janken:on+col+msg+ofs lesson:on+col+msg+ofs member:on+col+msg+ofs menu:on+col+msg Button_L:on+col+msg | scene colliders on 14/14, buttons on 14/14");
 		Assert.False(Go("btn_janken").transform.FindChild("gray_out").gameObject.activeSelf);
 	}
 

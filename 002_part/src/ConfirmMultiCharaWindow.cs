@@ -78,9 +78,15 @@ public class ConfirmMultiCharaWindow : MonoBehaviour {
 	//保護情報を設定.
 	public void SettingProtectParam(){
 		m_TitleLabel.GetComponent<UILabel>().text = "確認";
-		// Only the text changes here, so any reward icons left visible by an earlier
-		// SettingOwakareParam call stay as they were.
 		m_ConfirmMessageLabel.GetComponent<UILabel>().text = SystemGlobalText.Instance.GetText(0,69);
+
+		// A protection gives no reward, so those left by an earlier SettingOwakareParam go.
+		m_heartNumLabel.SetActive(false);
+		m_heartIconSprite.SetActive(false);
+		m_heartIconEff.SetActive(false);
+		m_ticketNumLabel.SetActive(false);
+		m_ticketIconSprite.SetActive(false);
+		m_ticketIconEff.SetActive(false);
 		return;
 	}
 }

@@ -168,15 +168,14 @@ public class CriManager : MonoBehaviour {
 				kSource.status != CriAtomSource.Status.Prep) {							
 				// 音声のボリュームを変更する.
 				kSource.loop = loop;
-				// This multiplies the source's current volume, so reusing a source compounds the
-				// factor: 0.5 applied twice gives 0.25 until SetSeVolume resets it.
-				kSource.volume = kSource.volume * volume; //SEのボリューム調整、設定分だけ出力
+				// The factor applies to the user's SE volume, so a reused source does not compound it.
+				kSource.volume = SoundManager.Instance.volume.SE * volume; //SEのボリューム調整、設定分だけ出力
 				// 2Dで聞えるように疑似化しておく.									
 				kSource.use3dPositioning = false;										
 				// 発音.
 				kSource.Play( ( System.Int32 )index );
 				// The returned index is the slot that played. If nothing was free, it equals the
-				// pool size, which is out of range for StopSE_num.
+				// pool size, which StopSE_num ignores.
 				return num;
 			}
 			num++;		
@@ -206,6 +205,7 @@ public class CriManager : MonoBehaviour {
 	public void StopSE_num( int num )
 	{
 		// 現在鳴っている音のみ止める.
+		if( num >= m_seSource.Count ) { return; }
 		m_seSource[num].Stop();
 	}
 	/// <summary>
@@ -216,7 +216,7 @@ public class CriManager : MonoBehaviour {
 	public void SetSeVolume_num( int num,float volume ) {
 
 		// 音声のボリュームを変更する.
-		m_seSource[ num ].volume = m_seSource[ num ].volume * volume;//サウンドマネージャーのSEVolumeを上から.
+		m_seSource[ num ].volume = SoundManager.Instance.volume.SE * volume;//サウンドマネージャーのSEVolumeを上から.
 		// 2Dで聞えるように.
 		m_seSource[ num ].use3dPositioning = false;
 	}
@@ -480,8 +480,9 @@ public class CriManager : MonoBehaviour {
 	}
 
 	public void PlayLoadedVoice( int packId, int sorceIndex ) {
-		// A negative cue id is ignored, so the call loads the pack but plays nothing.
-		if( packId < 0 ) { return; }
+		// A negative cue id is ignored, so the call loads the pack but plays nothing; so is a slot
+		// index that LoadVoice ignored.
+		if( packId < 0 || sorceIndex >= m_voSource.Length ) { return; }
 		//! 発音.
 		m_voSource[sorceIndex].Play( packId );
 	}

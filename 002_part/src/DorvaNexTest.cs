@@ -83,10 +83,10 @@ public partial class DorvaNexTest : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Unsubscribes the same three handlers subscribed in Start; if the controller was never found
-	/// this dereferences null.
+	/// Unsubscribes the same three handlers subscribed in Start, if the controller was found.
 	/// </summary>
 	void OnDestroy() {
+		if (controller == null) { return; }
 		// Remove events
 		controller.OnStartedEvent -= OnStarted;
 		controller.OnStoppedEvent -= OnStopped;

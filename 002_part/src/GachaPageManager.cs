@@ -1456,15 +1456,13 @@ public partial class GachaPageManager : BaseManager
 		case enGachaPageStep.enCreateAssetAnnounce:
 			string[] list = GachaMenu_NW_Manager.GetInst().GetAnnounceURL();
 
-			// When the flag is set the asset announcement is skipped; the block below can still
-			// run and change the step again on the same frame.
+			// When the flag is set the asset announcement is skipped.
 			if( GachaMenu_NW_Manager.GetInst().GetAnnounceFlag() == true)
 			{
 				m_assetAnnounce.SetActive( false );
                 m_step = enGachaPageStep.enWaitAnnounceAPI;
 			}
-
-			if( ( m_assetAnnounce != null )&& ( m_assetAnnounce.activeSelf == false ) )
+			else if( ( m_assetAnnounce != null )&& ( m_assetAnnounce.activeSelf == false ) )
 			{
 				if( (list != null ) && (list.Length > 0) )
 				{

@@ -25,7 +25,7 @@ public class Login_NW : Network_NW_Base
         AddField("aol_id", GameStateManager.GetAolId());
 
 		// The guid is the one written by the title screen when an account is created.
-		if(null != PlayerPrefs.GetString("guid"))
+		if(!string.IsNullOrEmpty(PlayerPrefs.GetString("guid")))
 		{
 			AddField("guid", PlayerPrefs.GetString("guid"), false);
 		}

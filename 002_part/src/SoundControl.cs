@@ -195,7 +195,10 @@ public class SoundControl : MonoBehaviour
             }
             m_ReadyGo_Movie_Is_Play_Finished = true;
         }
-        m_playStartTime -= Time.deltaTime;
+        if (m_playCheck)
+        {
+            m_playStartTime -= Time.deltaTime;
+        }
 
 
         // This runs once per arming. It copies m_startTime into the countdown and stores the track

@@ -856,11 +856,13 @@ public class TitleManager : MonoBehaviour
 
         m_BgTexture.mainTexture = www.texture;
 
-        File.WriteAllBytes(filePath, www.texture.EncodeToPNG());
+        // Each access to www.texture makes a new texture: the one encoded to PNG is destroyed
+        // right after, and the one shown stays.
+        Texture2D pngTexture = www.texture;
+        File.WriteAllBytes(filePath, pngTexture.EncodeToPNG());
 
-        // The texture is destroyed right after encoding it to PNG, although it is still assigned
-        // to m_BgTexture.
-        DestroyImmediate(www.texture);
+        DestroyImmediate(pngTexture);
+        www.Dispose();
 
         // The timestamp is read again after the download so the stored version matches what the
         // server reports now.

@@ -610,6 +610,7 @@ public class TutorialProcess
         // The "tutorial_mark_in" children are left as they are.
         SetAllBoxcollidersInScene(true);
         SetAllUIButtonInScene(true);
+        SetAllUIButtonMessageInScene(true);
 
         foreach (GameObject obj in m_common.m_menuButton)
         {

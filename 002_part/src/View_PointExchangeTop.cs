@@ -76,11 +76,11 @@ public class View_PointExchangeTop : ViewBase
 	{
 		GameObjectEx.DestroyChildren(m_listRoot);
 
-		// Fills a fixed 10 items. The instances are not parented under m_listRoot, so the
-		// DestroyChildren calls do not remove them.
+		// Fills a fixed 10 items under m_listRoot, which the DestroyChildren calls empty.
 		for (var i = 0; i < 10; i++)
 		{
 			var go = Instantiate(Resources.Load("Game/PointExchange/ListItem_PointExchange")) as GameObject;
+			go.transform.parent = m_listRoot.transform;
 			var comp = go.GetComponent<ListItem_PointExchange>();
 			comp.Init();
 		}
