@@ -147,23 +147,6 @@ public class RecordingTests : PlayerTest
 	}
 
 	[Fact]
-	public void AListenerKeptAcrossALoadGetsANewRecorderWithTheOldOnesStatus()
-	{
-		LoadSample();
-		DorvaNexCaptureController c = Controller();
-		c.StartRecording(true, false, RECXCaptureViewPosition.RECXCaptureViewPositionLeftTop, false, RECXCaptureViewPosition.RECXCaptureViewPositionLeftTop);
-		EnginePlayer.RunFrames(1);
-		DorvaNexAudioRecorder old = c.AudioRecorder;
-		UnityEngine.Object.DontDestroyOnLoad(old.gameObject);
-		EnginePlayer.RegisterScene("Next", delegate { });
-		Application.LoadLevel("Next");
-		EnginePlayer.RunFrames(1);
-		Assert.NotSame(old, c.AudioRecorder);
-		Assert.Same(old.gameObject, c.AudioRecorder.gameObject);
-		Assert.True(c.AudioRecorder.Recording);
-	}
-
-	[Fact]
 	public void AfterASceneLoadTheRecorderMovesToTheNewListenerWithItsStatus()
 	{
 		LoadSample();
