@@ -28,7 +28,7 @@ public enum RECXFaceCameraSettingType
 	RECXFaceCameraSettingTypeVideoVoice = 2,
 };
 /// <summary>
-/// The kind of an uploaded video, in the upload events' args; nothing names a value yet.
+/// The kind of an uploaded video, in the upload events' args.
 /// </summary>
 public enum RECXVideoType
 {

@@ -1,7 +1,7 @@
 namespace DorvaNex
 {
     /// <summary>
-    /// Empty class with no members; nothing in the shown code refers to it.
+    /// Empty class with no members.
     /// </summary>
     public class MyClass
     {
