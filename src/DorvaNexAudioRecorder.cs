@@ -257,7 +257,7 @@ public class DorvaNexAudioRecorder : MonoBehaviour
 		for (int i = 0; i < dataSource.Length; ++i) {
 			if (needSpectrum) {
 				// e.g. sample 300 lands in band 2.
-				spectrumIndex = Math.Min ((int)(i / 128), spectrums.Length - 1);
+				spectrumIndex = Math.Min (i / 128, spectrums.Length - 1);
 				spectrums [spectrumIndex] += Mathf.Abs (dataSource [i]);
 			}
 
@@ -286,55 +286,55 @@ public class DorvaNexAudioRecorder : MonoBehaviour
 		// chunk descriptor
 
 		byte[] ChunkId = UTF8Encoding.UTF8.GetBytes ("RIFF");
-		stream.Write (ChunkId, 0, (int)ChunkId.Length);
+		stream.Write (ChunkId, 0, ChunkId.Length);
 
 		// RIFF size excludes the 8 bytes of "RIFF" and the size field itself.
 		byte[] ChunkSize = BitConverter.GetBytes (audioDataLength + headerSize - 8);
-		stream.Write (ChunkSize, 0, (int)ChunkSize.Length);
+		stream.Write (ChunkSize, 0, ChunkSize.Length);
 
 		byte[] Format = UTF8Encoding.UTF8.GetBytes ("WAVE");
-		stream.Write (Format, 0, (int)Format.Length);
+		stream.Write (Format, 0, Format.Length);
 
 		// fmt sub-chunk
 
 		byte[] SubchunkId = UTF8Encoding.UTF8.GetBytes ("fmt ");
-		stream.Write (SubchunkId, 0, (int)SubchunkId.Length);
+		stream.Write (SubchunkId, 0, SubchunkId.Length);
 
 		uint fmtsubchunkSize = 16;
 		byte[] SubchunkSize = BitConverter.GetBytes (fmtsubchunkSize);
-		stream.Write (SubchunkSize, 0, (int)SubchunkSize.Length);
+		stream.Write (SubchunkSize, 0, SubchunkSize.Length);
 	
 		ushort NumChannels = (ushort)outputChannels;		
 		byte[] AudioFormat = BitConverter.GetBytes ((ushort)1);
-		stream.Write (AudioFormat, 0, (int)AudioFormat.Length);
+		stream.Write (AudioFormat, 0, AudioFormat.Length);
 
 		byte[] STR_NumChannels = BitConverter.GetBytes (NumChannels);
-		stream.Write (STR_NumChannels, 0, (int)STR_NumChannels.Length);
+		stream.Write (STR_NumChannels, 0, STR_NumChannels.Length);
 		
 		uint sampleRate = (uint)outputRate;
 		byte[] SampleRate = BitConverter.GetBytes (sampleRate);
-		stream.Write (SampleRate, 0, (int)SampleRate.Length);
+		stream.Write (SampleRate, 0, SampleRate.Length);
 
 		// Byte rate = channels × 2 bytes × rate; e.g. stereo 44100 Hz gives 176400.
 		byte[] ByteRate = BitConverter.GetBytes ((uint)(NumChannels * 2) * sampleRate);
-		stream.Write (ByteRate, 0, (int)ByteRate.Length);
+		stream.Write (ByteRate, 0, ByteRate.Length);
 
 		ushort blockAlign = (ushort)(NumChannels * 2);
 		byte[] BlockAlign = BitConverter.GetBytes (blockAlign);
-		stream.Write (BlockAlign, 0, (int)BlockAlign.Length);
+		stream.Write (BlockAlign, 0, BlockAlign.Length);
 
 		ushort bitsPerSample = 16;
 		byte[] BitsPerSample = BitConverter.GetBytes (bitsPerSample);
-		stream.Write (BitsPerSample, 0, (int)BitsPerSample.Length);
+		stream.Write (BitsPerSample, 0, BitsPerSample.Length);
 		
 
 
 		// data sub-chunk
 		byte[] SubchunkId2 = UTF8Encoding.UTF8.GetBytes ("data");
-		stream.Write (SubchunkId2, 0, (int)SubchunkId2.Length);
+		stream.Write (SubchunkId2, 0, SubchunkId2.Length);
 
 		byte[] SubchunkSize2 = BitConverter.GetBytes (audioDataLength);
-		stream.Write (SubchunkSize2, 0, (int)SubchunkSize2.Length);
+		stream.Write (SubchunkSize2, 0, SubchunkSize2.Length);
 
 		}
 	}
