@@ -151,7 +151,7 @@ public class CriManager : MonoBehaviour {
 			if( kSource.status != CriAtomSource.Status.Playing &&
 				kSource.status != CriAtomSource.Status.Prep) {
 				kSource.loop = loop;
-				kSource.Play( ( System.Int32 )index );
+				kSource.Play( index );
 				return;
 			}
 		}
@@ -173,7 +173,7 @@ public class CriManager : MonoBehaviour {
 				// 2Dで聞えるように疑似化しておく.									
 				kSource.use3dPositioning = false;										
 				// 発音.
-				kSource.Play( ( System.Int32 )index );
+				kSource.Play( index );
 				// The returned index is the slot that played. If nothing was free, it equals the
 				// pool size, which StopSE_num ignores.
 				return num;
@@ -270,7 +270,7 @@ public class CriManager : MonoBehaviour {
 		//ループを有効にするオプションがある機種はここで有効にします
 		m_bgmSource.loop = true;
 
-		m_bgmSource.Play( (System.Int32)index );
+		m_bgmSource.Play( index );
 	}
 
 	public void StopBGM() {
@@ -327,8 +327,7 @@ public class CriManager : MonoBehaviour {
 		// Only cue 0 of the current sheet is measured, in milliseconds, and the result is also
 		// stored in m_info.
 		acb.GetCueInfo( 0, out m_info );
-		float len = (float)( m_info.length / 1000.0f );
-		return len;
+		return m_info.length / 1000.0f;
 	}
 
 	public void SetMusicVolume( float volume )
