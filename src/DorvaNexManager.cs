@@ -67,7 +67,7 @@ public class DorvaNexManager : MonoBehaviour
     }
     private void PressReturn()
     {
-        SoundManager.Instance.PlaySE(2);
+        SoundManager.Instance.PlaySE(SEID.SE_BACK);
         GameStateManager.LoadLevel("other_menu", false);
     }
 

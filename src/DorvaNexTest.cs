@@ -114,7 +114,7 @@ public partial class DorvaNexTest : MonoBehaviour
 
 		// Any status other than the zero value shows the controls, so this draws buttons for every
 		// nonzero status.
-		if (status != 0) {
+		if (status != RECXSDKSupportedStatus.RECXSDKSupportedStatusNotSupported) {
 		
 			// start
 			#region start
