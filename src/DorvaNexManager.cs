@@ -31,10 +31,8 @@ public class DorvaNexManager : MonoBehaviour
 
         var userName =GameStateManager.g_userName;
 
-		string l_userName = userName;
-
 		//DORVANEX 初期化
-		DorvaNexController.Initialize(null, null, l_userName);
+		DorvaNexController.Initialize(null, null, userName);
     }
 
     private void OnDestroy()
