@@ -87,7 +87,7 @@ public class CriManager : MonoBehaviour {
 	public void LoadSE( bool embeded = false )
 	{
 		//! SE発音数変更.
-		bool lowLatency = PlayerPrefs.HasKey( PLAYERPREF_NAME.OPTIOIN_DORVANEX_RECORD ) && ( PlayerPrefs.GetInt( PLAYERPREF_NAME.OPTIOIN_DORVANEX_RECORD ) > 0 );
+		bool optionDorvanexRecord = PlayerPrefs.HasKey( PLAYERPREF_NAME.OPTIOIN_DORVANEX_RECORD ) && ( PlayerPrefs.GetInt( PLAYERPREF_NAME.OPTIOIN_DORVANEX_RECORD ) > 0 );
 		// On a reload, every existing source is stopped and the sheet is removed before it is
 		// added again. The loop assumes m_seSource already holds csSoundMax entries.
 		if ( m_bInitedSe ) {
@@ -133,7 +133,7 @@ public class CriManager : MonoBehaviour {
 			for ( int i = 0; i < csSoundMax; ++i ) {
 				m_seSource.Add( m_seSourceObj.AddComponent<CriAtomSource>() );
 				m_seSource[i].cueSheet = m_SeSheetName;
-				m_seSource[i].androidUseLowLatencyVoicePool = !lowLatency;
+				m_seSource[i].androidUseLowLatencyVoicePool = !optionDorvanexRecord;
 			}
 			m_bInitedSe = true;
 		}
