@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The dass (gacha draw) screen (a scene this part does not hold): the objects the tutorial waits
-/// on and frees.
+/// The dass (gacha draw) screen: the objects the tutorial waits on and frees.
 /// </summary>
 public class DassManager : MonoBehaviour
 {

@@ -4,7 +4,7 @@ using DorvaNexService;
 using Pulldown;
 
 /// <summary>
-/// Holds the box lottery page values; the Bouns spelling in the field names is kept as is.
+/// Holds the box lottery page values.
 /// </summary>
 public struct stBoxDassGachaPageInfo {
 	public int		m_remainingTime;
