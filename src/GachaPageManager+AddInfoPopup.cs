@@ -53,9 +53,9 @@ partial class GachaPageManager
 		yield return null;
 
 		int popup = 0;
-        PopUpManager.Instance.Create(0,-1,false);
+        PopUpManager.Instance.Create(PopupConst.PopUpType.ONE_BUTTON, PopupConst.NONE_RETURN, false);
 		PopUpManager.Instance.ChangeLabel(strings[popup]);
-		PopUpManager.Instance.ChangeButtonType(1);
+		PopUpManager.Instance.ChangeButtonType(PopupConst.ButtonType.YESNO);
 
 		while(popup < strings.Count)
 		{
@@ -64,9 +64,9 @@ partial class GachaPageManager
 				popup++;
 				if(popup != strings.Count )
 				{
-					PopUpManager.Instance.Create(0,-1,false);
+					PopUpManager.Instance.Create(PopupConst.PopUpType.ONE_BUTTON, PopupConst.NONE_RETURN, false);
 					PopUpManager.Instance.ChangeLabel(strings[popup]);
-					PopUpManager.Instance.ChangeButtonType(1);
+					PopUpManager.Instance.ChangeButtonType(PopupConst.ButtonType.YESNO);
 				}
 			}
 			else if (PopUpManager.Instance.m_returnData == 0)

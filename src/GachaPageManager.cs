@@ -384,7 +384,7 @@ public partial class GachaPageManager : BaseManager
 	                    // or straight into the dass pages.
 	                    if (temp.dassType == 1)
 	                    {
-							if(((int)GameStateManager.g_gachaFirstState == 0)||(GameStateManager.g_gachaFirstState == EGACHA_FIRST_STATE.e_DASS))
+							if((GameStateManager.g_gachaFirstState == EGACHA_FIRST_STATE.e_NONE)||(GameStateManager.g_gachaFirstState == EGACHA_FIRST_STATE.e_DASS))
 							{
 	                        	foreach (GameObject obj in m_gachaCursol)
 	                       		{
@@ -712,7 +712,7 @@ public partial class GachaPageManager : BaseManager
             if (m_pushedGachaButton != enGachaType.enNone)
             {
                 m_choicedGachaButton = m_pushedGachaButton;
-                PopUpManager.Instance.Create(0, -1, false);
+                PopUpManager.Instance.Create(PopupConst.PopUpType.ONE_BUTTON, PopupConst.NONE_RETURN, false);
                 // The default cost of 5 is used when no matching entry is found. Only currency ids
                 // 1 and 60 set the cost, and id 60 with no secondary currency counts as cluster
                 // cost paid from g_PayStoneNum.
@@ -788,7 +788,7 @@ public partial class GachaPageManager : BaseManager
                     if (GachaMenu_NW_Manager.GetInst().IsJankenEnable() == false)
                     {
                         PopUpManager.Instance.ChangeLabel(SystemGlobalText.Instance.GetText(0, 476));
-                        PopUpManager.Instance.ChangeButtonType(2);
+                        PopUpManager.Instance.ChangeButtonType(PopupConst.ButtonType.OK);
                         m_step = enGachaPageStep.enWaitJankenErrPopup;
                     }
                     else
@@ -809,7 +809,7 @@ public partial class GachaPageManager : BaseManager
                 else if (GachaMenu_NW_Manager.GetInst().IsGachaEnable() == false)
                 {
                     PopUpManager.Instance.ChangeLabel(SystemGlobalText.Instance.GetText(0, 476));
-                    PopUpManager.Instance.ChangeButtonType(2);
+                    PopUpManager.Instance.ChangeButtonType(PopupConst.ButtonType.OK);
                     m_step = enGachaPageStep.enWaitJankenErrPopup;
                 }
                 else
@@ -870,9 +870,9 @@ public partial class GachaPageManager : BaseManager
                 }
                 else
                 {
-                    PopUpManager.Instance.Create(0,-1,false);
+                    PopUpManager.Instance.Create(PopupConst.PopUpType.ONE_BUTTON, PopupConst.NONE_RETURN, false);
                     PopUpManager.Instance.ChangeLabel(SystemGlobalText.Instance.GetText(0, 321));
-                    PopUpManager.Instance.ChangeButtonType(2);
+                    PopUpManager.Instance.ChangeButtonType(PopupConst.ButtonType.OK);
                     m_step = enGachaPageStep.enWaitTicketPopUp;
                 }
 			}
@@ -889,9 +889,9 @@ public partial class GachaPageManager : BaseManager
                 }
                 else
                 {
-                    PopUpManager.Instance.Create(0,-1,false);
+                    PopUpManager.Instance.Create(PopupConst.PopUpType.ONE_BUTTON, PopupConst.NONE_RETURN, false);
                     PopUpManager.Instance.ChangeLabel(SystemGlobalText.Instance.GetText(0, 323));
-                    PopUpManager.Instance.ChangeButtonType(2);
+                    PopUpManager.Instance.ChangeButtonType(PopupConst.ButtonType.OK);
                     m_step = enGachaPageStep.enWaitTicketPopUp;
                 }
 		    }
@@ -1104,7 +1104,7 @@ public partial class GachaPageManager : BaseManager
                 else
                 {
                     // Short on currency: offer the shop.
-                    PopUpManager.Instance.Create(0, -1, false);
+                    PopUpManager.Instance.Create(PopupConst.PopUpType.ONE_BUTTON, PopupConst.NONE_RETURN, false);
                     PopUpManager.Instance.ChangeLabel( SystemGlobalText.Instance.GetText(0, 278));
                     m_step = enGachaPageStep.enWaitKakinYasNo;
                 }
@@ -1138,7 +1138,7 @@ public partial class GachaPageManager : BaseManager
                 m_step = enGachaPageStep.enWaitGachaYasNo;
 
 
-				PopUpManager.Instance.Create(0, -1, false);
+				PopUpManager.Instance.Create(PopupConst.PopUpType.ONE_BUTTON, PopupConst.NONE_RETURN, false);
                 int eGachaNeedStone = 5;
                 bool bIsSingleDass = false;
                 bool bIsClusterDass = false;
@@ -1245,14 +1245,14 @@ public partial class GachaPageManager : BaseManager
 
 
         case enGachaPageStep.enWaitJankenErrPopup:
-            if (PopUpManager.Instance.m_returnData != -1)
+            if (PopUpManager.Instance.m_returnData != PopupConst.NONE_RETURN)
             {
                 m_step = enGachaPageStep.enWaitPushButton;
             }
             break;
 
         case enGachaPageStep.enWaitTicketErrPopup:
-            if (PopUpManager.Instance.m_returnData != -1)
+            if (PopUpManager.Instance.m_returnData != PopupConst.NONE_RETURN)
             {
                 m_step = enGachaPageStep.enWaitPushButton;
             }
@@ -1279,9 +1279,9 @@ public partial class GachaPageManager : BaseManager
             {
                 // A join result of 0 means the exchange failed, shown as not enough tickets for
                 // that ticket type.
-                if ((int)GachaMenu_NW_Manager.GetInst().GetTicketJoinResult(m_ticketType) == 0)
+                if (GachaMenu_NW_Manager.GetInst().GetTicketJoinResult(m_ticketType) == EJoinMemberResult.eJoinFailed)
                 {
-                    PopUpManager.Instance.Create(0,-1,false);
+                    PopUpManager.Instance.Create(PopupConst.PopUpType.ONE_BUTTON, PopupConst.NONE_RETURN, false);
 					if(m_ticketType == ETicketType.eSPECIAL)
 					{
                     	PopUpManager.Instance.ChangeLabel(SystemGlobalText.Instance.GetText(0, 323));
@@ -1290,7 +1290,7 @@ public partial class GachaPageManager : BaseManager
 					{
                     	PopUpManager.Instance.ChangeLabel(SystemGlobalText.Instance.GetText(0, 321));
 					}
-                    PopUpManager.Instance.ChangeButtonType(2);
+                    PopUpManager.Instance.ChangeButtonType(PopupConst.ButtonType.OK);
                     m_step = enGachaPageStep.enWaitTicketPopUp;
                 }
                 else
@@ -1331,9 +1331,9 @@ public partial class GachaPageManager : BaseManager
 				m_UiRoot.SetActive(true);
 				if(GachaMenu_NW_Manager.GetInst().GetTicketJoinResult(m_ticketType) == EJoinMemberResult.eJoinMail)
 				{
-                    PopUpManager.Instance.Create(0,-1,false);
+                    PopUpManager.Instance.Create(PopupConst.PopUpType.ONE_BUTTON, PopupConst.NONE_RETURN, false);
                     PopUpManager.Instance.ChangeLabel(SystemGlobalText.Instance.GetText(0, 344));
-                    PopUpManager.Instance.ChangeButtonType(2);
+                    PopUpManager.Instance.ChangeButtonType(PopupConst.ButtonType.OK);
                     m_step = enGachaPageStep.enWaitTicketPopUp;
 				}
 				else
@@ -1349,9 +1349,9 @@ public partial class GachaPageManager : BaseManager
 				m_commonObj.SetActive(true);
 				if(GachaMenu_NW_Manager.GetInst().GetTicketJoinResult(m_ticketType) == EJoinMemberResult.eJoinMail)
 				{
-                    PopUpManager.Instance.Create(0,-1,false);
+                    PopUpManager.Instance.Create(PopupConst.PopUpType.ONE_BUTTON, PopupConst.NONE_RETURN, false);
                     PopUpManager.Instance.ChangeLabel(SystemGlobalText.Instance.GetText(0, 344));
-                    PopUpManager.Instance.ChangeButtonType(2);
+                    PopUpManager.Instance.ChangeButtonType(PopupConst.ButtonType.OK);
                     m_step = enGachaPageStep.enWaitTicketPopUp;
 				}
 				else
@@ -1362,7 +1362,7 @@ public partial class GachaPageManager : BaseManager
 			}
 			break;
         case enGachaPageStep.enWaitTicketPopUp:
-            if (PopUpManager.Instance.m_returnData != -1)
+            if (PopUpManager.Instance.m_returnData != PopupConst.NONE_RETURN)
             {
                 m_step = enGachaPageStep.enWaitPushButton;
             }
@@ -1635,12 +1635,12 @@ public partial class GachaPageManager : BaseManager
     {
         if(m_step == enGachaPageStep.enGroupSelect)
         {
-            SoundManager.Instance.PlaySE(2);
+            SoundManager.Instance.PlaySE(SEID.SE_BACK);
             EndGroupChange();
             return;
         }
         m_pushreturn = true;
-        SoundManager.Instance.PlaySE(2);
+        SoundManager.Instance.PlaySE(SEID.SE_BACK);
     }
 
 
