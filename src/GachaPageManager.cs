@@ -378,11 +378,9 @@ public partial class GachaPageManager : BaseManager
 					System.Collections.Generic.List<GameObject> dassItemParent = new System.Collections.Generic.List<GameObject>();
 	                for (int i = 0; i < GachaMenu_NW_Manager.GetInst().GetDassPageInfoList().Count; i++)
 	                {
-	                    stGachaPageInfo temp = GachaMenu_NW_Manager.GetInst().GetDassPageInfoList()[i];
-
 	                    // A dassType of 1 hides the page arrows when the screen is entered fresh
 	                    // or straight into the dass pages.
-	                    if (temp.dassType == 1)
+	                    if (GachaMenu_NW_Manager.GetInst().GetDassPageInfoList()[i].dassType == 1)
 	                    {
 							if((GameStateManager.g_gachaFirstState == EGACHA_FIRST_STATE.e_NONE)||(GameStateManager.g_gachaFirstState == EGACHA_FIRST_STATE.e_DASS))
 							{
@@ -393,8 +391,7 @@ public partial class GachaPageManager : BaseManager
                         	}
 	                    }
 
-	                    stGachaPageInfo temp2 = GachaMenu_NW_Manager.GetInst().GetDassPageInfoList()[i];
-	                    int dassPos = temp2.m_dassPos;
+	                    int dassPos = GachaMenu_NW_Manager.GetInst().GetDassPageInfoList()[i].m_dassPos;
 	                    // m_dassPos is a page slot index. Parents are created up to that index, so
 	                    // entries at positions 0 and 2 create three parents, and the unused middle
 	                    // one is destroyed below.
@@ -736,8 +733,7 @@ public partial class GachaPageManager : BaseManager
                 {
                     for (int j = 0; j < GachaMenu_NW_Manager.GetInst().GetDassPageInfoList().Count; j++)
                     {
-                        stGachaPageInfo temp = GachaMenu_NW_Manager.GetInst().GetDassPageInfoList()[j];
-                        if (temp.m_dassId == GameStateManager.g_sendDassId)
+                        if (GachaMenu_NW_Manager.GetInst().GetDassPageInfoList()[j].m_dassId == GameStateManager.g_sendDassId)
                         {
                             stGachaPageInfo nowGacha = GachaMenu_NW_Manager.GetInst().GetDassPageInfoList()[j];
                             bIsSingleDass = true;
@@ -760,8 +756,7 @@ public partial class GachaPageManager : BaseManager
                     
                     for (int j = 0; j < GachaMenu_NW_Manager.GetInst().GetDassPageInfoList().Count; j++)
                     {
-                        stGachaPageInfo temp = GachaMenu_NW_Manager.GetInst().GetDassPageInfoList()[j];
-                        if (temp.m_dassId == GameStateManager.g_sendDassId)
+                        if (GachaMenu_NW_Manager.GetInst().GetDassPageInfoList()[j].m_dassId == GameStateManager.g_sendDassId)
                         {
                             bIsSingleDass = true;
                             stGachaPageInfo tempInf = GachaMenu_NW_Manager.GetInst().GetDassPageInfoList()[j];
@@ -1022,8 +1017,7 @@ public partial class GachaPageManager : BaseManager
                 {
                     for (int i = 0; i < GachaMenu_NW_Manager.GetInst().GetDassPageInfoList().Count; i++)
                     {
-                        stGachaPageInfo temp = GachaMenu_NW_Manager.GetInst().GetDassPageInfoList()[i];
-                        if (temp.m_dassId == GameStateManager.g_sendDassId)
+                        if (GachaMenu_NW_Manager.GetInst().GetDassPageInfoList()[i].m_dassId == GameStateManager.g_sendDassId)
                         {
                             stGachaPageInfo nowGacha = GachaMenu_NW_Manager.GetInst().GetDassPageInfoList()[i];
                             bIsSingleDass = true;
@@ -1157,8 +1151,7 @@ public partial class GachaPageManager : BaseManager
                 {
                     for (int i = 0; i < GachaMenu_NW_Manager.GetInst().GetDassPageInfoList().Count; i++)
                     {
-                        stGachaPageInfo temp = GachaMenu_NW_Manager.GetInst().GetDassPageInfoList()[i];
-                        if (temp.m_dassId == GameStateManager.g_sendDassId)
+                        if (GachaMenu_NW_Manager.GetInst().GetDassPageInfoList()[i].m_dassId == GameStateManager.g_sendDassId)
                         {
                             stGachaPageInfo nowGacha = GachaMenu_NW_Manager.GetInst().GetDassPageInfoList()[i];
                             bIsSingleDass = true;
@@ -1685,8 +1678,7 @@ public partial class GachaPageManager : BaseManager
         m_pushedGachaButton = type;
         GameStateManager.g_sendDassId = id;
         SoundManager.Instance.PlaySE(0);
-		IEnumerator coroutine = AddInfoPopup();
-		StartCoroutine(coroutine);
+		StartCoroutine(AddInfoPopup());
     }
 
     // チケット交換リスト次ページ
