@@ -80,8 +80,8 @@ public static class GameStateManager
 	}
 
 	/// <summary>
-	/// Loads a scene. The second argument's meaning is not visible from the callers (true from the
-	/// title and the tutorial's end, false between menu pages); it changes nothing here.
+	/// Loads a scene. The second argument (true from the title and the tutorial's end, false between
+	/// menu pages) changes nothing here.
 	/// </summary>
 	public static void LoadLevel(string sceneName, bool b)
 	{

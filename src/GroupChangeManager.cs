@@ -67,8 +67,7 @@ public class GroupChangeManager : MonoBehaviour
 
 	/// <summary>
 	/// The screen is ready under the wipe: the group's wipe uncovers it. Only while covered. The
-	/// second argument's meaning is not visible from the callers (both pass false); it changes
-	/// nothing here.
+	/// second argument (both callers pass false) changes nothing here.
 	/// </summary>
 	public void OutWipeAnim(SELECTED_GROUP group, bool b)
 	{

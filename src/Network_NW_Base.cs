@@ -59,7 +59,7 @@ public abstract class Network_NW_Base
 		m_apiName = apiName;
 	}
 
-	// The last argument is false at every call that gives it; what true would change is not seen.
+	// The last argument is false at every call that gives it, and changes nothing here.
 	protected void AddField(string key, string value, bool b = true)
 	{
 		m_form.AddField(key, value);
