@@ -167,7 +167,7 @@ public class TutorialProcess
 
         // The janken button stays the only active menu button until g_tutorial is set to 47
         // elsewhere. SetButtonOff is then applied again.
-        while (GameStateManager.g_tutorial != 47)
+        while (GameStateManager.g_tutorial != (int)eTUTORIAL_STEP.DASSSELECT)
         {
             yield return null;
         }
@@ -197,7 +197,7 @@ public class TutorialProcess
             SetAllUIButtonMessageInScene(false);
         }
 
-        while (GameStateManager.g_tutorial != 48)
+        while (GameStateManager.g_tutorial != (int)eTUTORIAL_STEP.DASSFRONT)
         {
             yield return null;
         }
@@ -311,7 +311,7 @@ public class TutorialProcess
         GameObject arrow = (GameObject)UnityEngine.Object.Instantiate(TutorialManager.Instance.m_tutorialArrow);
         // The decision arrow follows the decide button's visibility every frame until g_tutorial
         // becomes 49.
-        while (GameStateManager.g_tutorial != 49)
+        while (GameStateManager.g_tutorial != (int)eTUTORIAL_STEP.DASSEND)
         {
             arrow.GetComponent<TutorialArrow>().GetScript<Transform>("dass_decision_icon").gameObject.SetActive(m_dassManager.m_DecideButton.activeSelf);
             yield return null;
@@ -340,10 +340,10 @@ public class TutorialProcess
 
         // The tutorial counter is set to 35 before returning to HomeMenu. When the tutorial is
         // being skipped, it is set to 42 instead.
-        GameStateManager.g_tutorial = 35;
+        GameStateManager.g_tutorial = (int)eTUTORIAL_STEP.N_LESSON;
         if (GameStateManager.g_isSkipTutorial)
         {
-            GameStateManager.g_tutorial = 42;
+            GameStateManager.g_tutorial = (int)eTUTORIAL_STEP.UNIT;
         }
 
         GameStateManager.LoadLevel("HomeMenu", true);
