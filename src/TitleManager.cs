@@ -436,7 +436,7 @@ public class TitleManager : MonoBehaviour
                                     ChangeScene("FirstDownload");
                                     break;
                                 case ETutorialSimpliyStep.eEndMain:
-                                    GameStateManager.g_tutorial = 29;
+                                    GameStateManager.g_tutorial = (int)eTUTORIAL_STEP.MAIN_TUTORIAL_END;
                                     GameStateManager.g_firstDLNextName = "HomeMenu";
                                     GameStateManager.g_firstDLTutorialMode = 2;
                                     GameStateManager.g_firstDownloadBit = 2051;
@@ -445,7 +445,7 @@ public class TitleManager : MonoBehaviour
                                     ChangeScene("FirstDownload");
                                     break;
                                 case ETutorialSimpliyStep.eEndLiveTraining:
-                                    GameStateManager.g_tutorial = 26;
+                                    GameStateManager.g_tutorial = (int)eTUTORIAL_STEP.HOME;
                                     GameStateManager.g_firstDLNextName = "HomeMenu";
                                     GameStateManager.g_firstDLTutorialMode = 2;
                                     GameStateManager.g_firstDownloadBit = 2051;
@@ -453,7 +453,7 @@ public class TitleManager : MonoBehaviour
                                     ChangeScene("FirstDownload");
                                     break;
                                 case ETutorialSimpliyStep.eEndDass:
-                                    GameStateManager.g_tutorial = 35;
+                                    GameStateManager.g_tutorial = (int)eTUTORIAL_STEP.N_LESSON;
                                     GameStateManager.g_firstDLNextName = "HomeMenu";
                                     GameStateManager.g_firstDLTutorialMode = 2;
                                     GameStateManager.g_firstDownloadBit = 2051;
@@ -461,7 +461,7 @@ public class TitleManager : MonoBehaviour
                                     ChangeScene("FirstDownload");
                                     break;
                                 case ETutorialSimpliyStep.eEndNormalLesson:
-                                    GameStateManager.g_tutorial = 38;
+                                    GameStateManager.g_tutorial = (int)eTUTORIAL_STEP.S_LESSON;
                                     GameStateManager.g_firstDLNextName = "HomeMenu";
                                     GameStateManager.g_firstDLTutorialMode = 2;
                                     GameStateManager.g_firstDownloadBit = 2051;
@@ -469,7 +469,7 @@ public class TitleManager : MonoBehaviour
                                     ChangeScene("FirstDownload");
                                     break;
                                 case ETutorialSimpliyStep.eEndSpecialLesson:
-                                    GameStateManager.g_tutorial = 42;
+                                    GameStateManager.g_tutorial = (int)eTUTORIAL_STEP.UNIT;
                                     GameStateManager.g_firstDLNextName = "HomeMenu";
                                     GameStateManager.g_firstDLTutorialMode = 2;
                                     GameStateManager.g_firstDownloadBit = 2051;
@@ -477,7 +477,7 @@ public class TitleManager : MonoBehaviour
                                     ChangeScene("FirstDownload");
                                     break;
                                 case ETutorialSimpliyStep.eEndUnit:
-                                    GameStateManager.g_tutorial = 6;
+                                    GameStateManager.g_tutorial = (int)eTUTORIAL_STEP.LIVE_START;
                                     GameStateManager.g_firstDLNextName = "HomeMenu";
                                     GameStateManager.g_firstDLTutorialMode = 2;
                                     GameStateManager.g_firstDownloadBit = 2051;
@@ -485,7 +485,7 @@ public class TitleManager : MonoBehaviour
                                     ChangeScene("FirstDownload");
                                     break;
                                 case ETutorialSimpliyStep.eEndLivePerformance:
-                                    GameStateManager.g_tutorial = 69;
+                                    GameStateManager.g_tutorial = (int)eTUTORIAL_STEP.TUTORIAL_END;
                                     GameStateManager.g_firstDLNextName = "HomeMenu";
                                     GameStateManager.g_firstDLTutorialMode = 2;
                                     GameStateManager.g_firstDownloadBit = 2051;
