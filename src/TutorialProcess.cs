@@ -380,17 +380,17 @@ public class TutorialProcess
         }
 
         //ここで矢印をだせ
-        GameObject id = (GameObject)UnityEngine.Object.Instantiate(TutorialManager.Instance.m_tutorialArrow);
+        GameObject arrow = (GameObject)UnityEngine.Object.Instantiate(TutorialManager.Instance.m_tutorialArrow);
         // The music arrow is shown only while the reward detail panel is closed. The loop below
         // updates this every frame until a song is chosen.
-        id.GetComponent<TutorialArrow>().GetScript<Transform>("stage_select_music").gameObject.SetActive(!m_songSelectManager.m_rewardDetailPanel.activeSelf);
+        arrow.GetComponent<TutorialArrow>().GetScript<Transform>("stage_select_music").gameObject.SetActive(!m_songSelectManager.m_rewardDetailPanel.activeSelf);
         while (step != LiveSelect.eSELECT_MUSIC)
         {
-            id.GetComponent<TutorialArrow>().GetScript<Transform>("stage_select_music").gameObject.SetActive(
+            arrow.GetComponent<TutorialArrow>().GetScript<Transform>("stage_select_music").gameObject.SetActive(
                 m_songSelectManager.m_rewardDetailPanel.activeSelf == false);
             yield return null;
         }
-        id.GetComponent<TutorialArrow>().GetScript<Transform>("stage_select_music").gameObject.SetActive(false);
+        arrow.GetComponent<TutorialArrow>().GetScript<Transform>("stage_select_music").gameObject.SetActive(false);
         //楽曲選択中は他はいじれない
         List<GameObject> list = GameObjectEx.GetAllCommponent<UIDragPanelContents>(m_songSelectManager.m_unitSelectObj);
         foreach (GameObject ddo in list)
@@ -410,26 +410,26 @@ public class TutorialProcess
         // A fixed 2 second pause comes before the guest arrow appears. The "stage_select_start"
         // arrow is hidden here even if it was never shown.
         yield return new WaitForSeconds(2.0f);
-        id.GetComponent<TutorialArrow>().GetScript<Transform>("stage_select_start").gameObject.SetActive(false);
-        id.GetComponent<TutorialArrow>().GetScript<Transform>("stage_select_guest").gameObject.SetActive(true);
+        arrow.GetComponent<TutorialArrow>().GetScript<Transform>("stage_select_start").gameObject.SetActive(false);
+        arrow.GetComponent<TutorialArrow>().GetScript<Transform>("stage_select_guest").gameObject.SetActive(true);
         // The live may be chosen without picking a friend, so either step ends this wait.
         while (step != LiveSelect.eSELECT_FRIEND && step != LiveSelect.eSELECT_LIVE)
         {
             yield return null;
         }
-        id.GetComponent<TutorialArrow>().GetScript<Transform>("stage_select_guest").gameObject.SetActive(false);
+        arrow.GetComponent<TutorialArrow>().GetScript<Transform>("stage_select_guest").gameObject.SetActive(false);
         while (step != LiveSelect.eSELECT_LIVE)
         {
             yield return null;
         }
-        id.GetComponent<TutorialArrow>().GetScript<Transform>("stage_select_start").gameObject.SetActive(true);
+        arrow.GetComponent<TutorialArrow>().GetScript<Transform>("stage_select_start").gameObject.SetActive(true);
         // The arrow object is destroyed only after g_tutorial reaches 18. g_liveBgTutorialCheck is
         // then set for the live scene.
         while (GameStateManager.g_tutorial != 18)
         {
             yield return null;
         }
-        UnityEngine.Object.Destroy(id);
+        UnityEngine.Object.Destroy(arrow);
         GameStateManager.g_liveBgTutorialCheck = true;
     }
 
