@@ -167,7 +167,7 @@ public class TutorialProcess
 
         // The janken button stays the only active menu button until g_tutorial is set to 47
         // elsewhere. SetButtonOff is then applied again.
-        while (GameStateManager.g_tutorial != 47)
+        while (GameStateManager.g_tutorial != (int)eTUTORIAL_STEP.DASSSELECT)
         {
             yield return null;
         }
@@ -197,7 +197,7 @@ public class TutorialProcess
             SetAllUIButtonMessageInScene(false);
         }
 
-        while (GameStateManager.g_tutorial != 48)
+        while (GameStateManager.g_tutorial != (int)eTUTORIAL_STEP.DASSFRONT)
         {
             yield return null;
         }
@@ -311,7 +311,7 @@ public class TutorialProcess
         GameObject arrow = (GameObject)UnityEngine.Object.Instantiate(TutorialManager.Instance.m_tutorialArrow);
         // The decision arrow follows the decide button's visibility every frame until g_tutorial
         // becomes 49.
-        while (GameStateManager.g_tutorial != 49)
+        while (GameStateManager.g_tutorial != (int)eTUTORIAL_STEP.DASSEND)
         {
             arrow.GetComponent<TutorialArrow>().GetScript<Transform>("dass_decision_icon").gameObject.SetActive(m_dassManager.m_DecideButton.activeSelf);
             yield return null;
@@ -340,10 +340,10 @@ public class TutorialProcess
 
         // The tutorial counter is set to 35 before returning to HomeMenu. When the tutorial is
         // being skipped, it is set to 42 instead.
-        GameStateManager.g_tutorial = 35;
+        GameStateManager.g_tutorial = (int)eTUTORIAL_STEP.N_LESSON;
         if (GameStateManager.g_isSkipTutorial)
         {
-            GameStateManager.g_tutorial = 42;
+            GameStateManager.g_tutorial = (int)eTUTORIAL_STEP.UNIT;
         }
 
         GameStateManager.LoadLevel("HomeMenu", true);
@@ -380,17 +380,17 @@ public class TutorialProcess
         }
 
         //ここで矢印をだせ
-        GameObject id = (GameObject)UnityEngine.Object.Instantiate(TutorialManager.Instance.m_tutorialArrow);
+        GameObject arrow = (GameObject)UnityEngine.Object.Instantiate(TutorialManager.Instance.m_tutorialArrow);
         // The music arrow is shown only while the reward detail panel is closed. The loop below
         // updates this every frame until a song is chosen.
-        id.GetComponent<TutorialArrow>().GetScript<Transform>("stage_select_music").gameObject.SetActive(!m_songSelectManager.m_rewardDetailPanel.activeSelf);
+        arrow.GetComponent<TutorialArrow>().GetScript<Transform>("stage_select_music").gameObject.SetActive(!m_songSelectManager.m_rewardDetailPanel.activeSelf);
         while (step != LiveSelect.eSELECT_MUSIC)
         {
-            id.GetComponent<TutorialArrow>().GetScript<Transform>("stage_select_music").gameObject.SetActive(
+            arrow.GetComponent<TutorialArrow>().GetScript<Transform>("stage_select_music").gameObject.SetActive(
                 m_songSelectManager.m_rewardDetailPanel.activeSelf == false);
             yield return null;
         }
-        id.GetComponent<TutorialArrow>().GetScript<Transform>("stage_select_music").gameObject.SetActive(false);
+        arrow.GetComponent<TutorialArrow>().GetScript<Transform>("stage_select_music").gameObject.SetActive(false);
         //楽曲選択中は他はいじれない
         List<GameObject> list = GameObjectEx.GetAllCommponent<UIDragPanelContents>(m_songSelectManager.m_unitSelectObj);
         foreach (GameObject ddo in list)
@@ -410,26 +410,26 @@ public class TutorialProcess
         // A fixed 2 second pause comes before the guest arrow appears. The "stage_select_start"
         // arrow is hidden here even if it was never shown.
         yield return new WaitForSeconds(2.0f);
-        id.GetComponent<TutorialArrow>().GetScript<Transform>("stage_select_start").gameObject.SetActive(false);
-        id.GetComponent<TutorialArrow>().GetScript<Transform>("stage_select_guest").gameObject.SetActive(true);
+        arrow.GetComponent<TutorialArrow>().GetScript<Transform>("stage_select_start").gameObject.SetActive(false);
+        arrow.GetComponent<TutorialArrow>().GetScript<Transform>("stage_select_guest").gameObject.SetActive(true);
         // The live may be chosen without picking a friend, so either step ends this wait.
         while (step != LiveSelect.eSELECT_FRIEND && step != LiveSelect.eSELECT_LIVE)
         {
             yield return null;
         }
-        id.GetComponent<TutorialArrow>().GetScript<Transform>("stage_select_guest").gameObject.SetActive(false);
+        arrow.GetComponent<TutorialArrow>().GetScript<Transform>("stage_select_guest").gameObject.SetActive(false);
         while (step != LiveSelect.eSELECT_LIVE)
         {
             yield return null;
         }
-        id.GetComponent<TutorialArrow>().GetScript<Transform>("stage_select_start").gameObject.SetActive(true);
+        arrow.GetComponent<TutorialArrow>().GetScript<Transform>("stage_select_start").gameObject.SetActive(true);
         // The arrow object is destroyed only after g_tutorial reaches 18. g_liveBgTutorialCheck is
         // then set for the live scene.
         while (GameStateManager.g_tutorial != 18)
         {
             yield return null;
         }
-        UnityEngine.Object.Destroy(id);
+        UnityEngine.Object.Destroy(arrow);
         GameStateManager.g_liveBgTutorialCheck = true;
     }
 
