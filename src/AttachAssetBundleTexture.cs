@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Puts the texture of an asset-bundle path on a UITexture. The bundles are not on this machine,
-/// so the texture is a blank placeholder named after its path.
+/// Puts the texture of an asset-bundle path on a UITexture: a blank texture named after its path.
 /// </summary>
 public class AttachAssetBundleTexture : MonoBehaviour {
 	public void SetInfo( UITexture texture, string path, bool b ) {

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The home menu screen (a scene this part does not hold): the objects the tutorial locks.
+/// The home menu screen: the objects the tutorial locks.
 /// </summary>
 public class HomeMenuManager : MonoBehaviour
 {

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The song select screen (a scene this part does not hold): the objects the tutorial guides.
+/// The song select screen: the objects the tutorial guides.
 /// </summary>
 public class SongSelectManager : MonoBehaviour
 {
