@@ -80,8 +80,7 @@ public class View_PointDetail : ViewBase
 	private IEnumerator PlayCloseAnimation(System.Action didClose)
 	{
 		// Buttons are disabled first so that repeated taps cannot start a second close.
-		IsEnableButton = false
-			;
+		IsEnableButton = false;
 		
 		var anim = GetScript<AnimationController>("pivot_common_pop_all");
 		anim.PlayOutAnimation();
