@@ -253,7 +253,7 @@ public class GachaTests : PlayerTest, IDisposable
 		Assert.Equal("0", M.m_SpecialTicketPage[1].GetComponent<SpecialTicketPage>().m_numLabel.text);
 	}
 
-	/// <summary>Job 20: the face of a special ticket row, pressed over a second, opens that member's detail once.</summary>
+	/// <summary>The face of a special ticket row, pressed over a second, opens that member's detail once.</summary>
 	[Fact]
 	public void AFacePressedOverASecondOpensTheMembersDetailOnceAndAShorterPressNothing()
 	{

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The other menu (job 15), with the game's texts and the group change from the server stand-in.</summary>
+/// <summary>The other menu, with the game's texts and the group change from the server stand-in.</summary>
 public class OtherMenuTests : PlayerTest, IDisposable
 {
 	private const string CODES = "Serial code@-700,Purchase history@-800,Help@-900,FAQ@-1000,Hint site@-1100,Takeover code@-1200,Invite code@-1300,Terms of use@-1400";

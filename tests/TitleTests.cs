@@ -5,7 +5,7 @@ using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The title screen (job 13), from the example's Title scene, with the server stand-in in-process.</summary>
+/// <summary>The title screen, from the example's Title scene, with the server stand-in in-process.</summary>
 public class TitleTests : PlayerTest, IDisposable
 {
 	private const string GUID_1001 = "0f8e4c2a-5b1d-4e7a-9c3f-2d6b8a1e7f40";
