@@ -112,8 +112,7 @@ public partial class DorvaNexTest : MonoBehaviour
 		// the next frame.
 		RECXSDKSupportedStatus  status  = controller.IsSupportTheDevice();
 
-		// Any status other than the zero value shows the controls, so this draws buttons for every
-		// nonzero status.
+		// Any status but NotSupported shows the controls, so Unknown draws them too.
 		if (status != RECXSDKSupportedStatus.RECXSDKSupportedStatusNotSupported) {
 		
 			// start

@@ -609,11 +609,11 @@ public partial class GachaPageManager : BaseManager
 				}
 				// Tutorial step 47 plays the dass front tutorial once and advances the stored step
 				// to 48 before the announcement flow.
-				if(GameStateManager.g_tutorial == 47)
+				if(GameStateManager.g_tutorial == (int)eTUTORIAL_STEP.DASSSELECT)
 				{
 					m_step = enGachaPageStep.enWaitTutorial;
                 	TutorialManager.Instance.StartTutorial(eTUTORIAL_STEP.DASSFRONT);
-                	GameStateManager.g_tutorial = 48;
+                	GameStateManager.g_tutorial = (int)eTUTORIAL_STEP.DASSFRONT;
 				}
 				else
 				{
